@@ -1,0 +1,10 @@
+// heavybikeGame: the tall-guy endless run.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void HeavybikeGame()
+	{
+		Ads();
+	}
+}

@@ -1,0 +1,10 @@
+// knockout: the fat-guy missions.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Knockout()
+	{
+		Ads();
+	}
+}
