@@ -13,9 +13,4 @@ public static partial class Scenes
 		MainMenuScript script = Kit.Add<MainMenuScript>(menu);
 		script.BgMusic = music;
 	}
-
-	/// <summary>The ad SDK's prefab: one instance, kept across scenes.</summary>
-	static void Ads()
-	{
-	}
 }
