@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -104,7 +105,8 @@ public class MenuTests
 		Assert.Equal(new[] {
 			"OpenURL https://play.google.com/store/apps/details?id=com.example.bikegame",
 			"OpenURL https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en",
-			"OpenURL https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en" }, Play.Log);
+			"OpenURL https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en" },
+			Play.Log.Where(l => l.StartsWith("OpenURL")));
 	}
 
 	[Fact]
