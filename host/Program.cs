@@ -32,9 +32,15 @@ public static class Program
 		{
 			case "wait": Engine.RunSeconds(F(w[1])); break;
 			case "frames": for (int n = int.Parse(w[1]); n > 0; n--) Engine.Frame(); break;
-			case "tap": Input.Tap(F(w[1]), F(w[2])); Engine.Frame(); break;
-			case "hold": Input.Hold(F(w[1]), F(w[2])); Engine.Frame(); break;
-			case "release": Input.Release(); Engine.Frame(); break;
+			case "tap":
+				// A phone tap: the finger rests 0.1 s; a GUI button takes the click as it lifts.
+				Input.Press(0, F(w[1]), F(w[2]));
+				Engine.RunSeconds(0.1f);
+				Input.Lift(0);
+				Engine.Frame();
+				break;
+			case "hold": Input.Press(1, F(w[1]), F(w[2])); Engine.Frame(); break;
+			case "release": Input.Lift(1); Engine.Frame(); break;
 			case "tilt": Input.acceleration = new Vector3(F(w[1]), 0, 0); break;
 			case "key": Input.Key(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); break;
 			case "screen":

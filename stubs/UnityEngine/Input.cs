@@ -16,12 +16,13 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		/// <summary>A finger on the screen, at a GUI point; it ends on the frame after its release.</summary>
+		class Finger { public int id; public Vector2 at; public bool began = true, released; }
+		static readonly List<Finger> fingers = new List<Finger>();
 		static readonly List<Touch> touchList = new List<Touch>();
-		static Vector2? holding, tapping;
-		static bool releasing;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysQueued = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		/// <summary>GUI point of a click landing this frame (top-left origin), for GUI.Button.</summary>
+		/// <summary>GUI point where a finger lifted this frame (top-left origin): IMGUI's click, for GUI.Button.</summary>
 		internal static Vector2? click;
 
 		public static Vector3 acceleration { get; set; }
@@ -33,43 +34,31 @@ namespace UnityEngine
 		public static float GetAxisRaw(string name) => GetAxis(name);
 
 		// The host's input, in GUI points (origin top left); touches report Unity's bottom-left origin.
-		public static void Tap(float x, float y) { tapping = new Vector2(x, y); }
-		public static void Hold(float x, float y) { holding = new Vector2(x, y); began = true; }
-		public static void Release() { if (holding != null) releasing = true; }
+		/// <summary>Puts a finger down (fingerId 0 for a tap, 1 for a hold).</summary>
+		public static void Press(int id, float x, float y)
+		{
+			fingers.RemoveAll(f => f.id == id);
+			fingers.Add(new Finger { id = id, at = new Vector2(x, y) });
+		}
+		public static void Lift(int id) { foreach (Finger f in fingers.Where(f => f.id == id)) f.released = true; }
 		public static void Key(KeyCode key) => keysQueued.Add(key);
 		public static void SetAxis(string name, float value) => axes[name] = value;
-		static bool began;
-		static Vector2 lastTap;
-		static bool tapEnding;
 
 		internal static void BeginFrame()
 		{
 			touchList.Clear(); click = null;
 			keysDown.Clear(); keysDown.UnionWith(keysQueued); keysQueued.Clear();
-			if (tapEnding) { touchList.Add(Make(lastTap, TouchPhase.Ended, 0)); tapEnding = false; }
-			if (tapping != null)
+			foreach (Finger f in fingers.ToList())
 			{
-				lastTap = tapping.Value; tapping = null; tapEnding = true;
-				touchList.Add(Make(lastTap, TouchPhase.Began, 0));
-				click = lastTap;
-			}
-			if (holding != null)
-			{
-				if (releasing) { touchList.Add(Make(holding.Value, TouchPhase.Ended, 1)); holding = null; releasing = false; }
-				else
-				{
-					touchList.Add(Make(holding.Value, began ? TouchPhase.Began : TouchPhase.Stationary, 1));
-					if (began) click ??= holding;
-					began = false;
-				}
+				TouchPhase phase = f.began ? TouchPhase.Began : f.released ? TouchPhase.Ended : TouchPhase.Stationary;
+				touchList.Add(new Touch { fingerId = f.id, phase = phase, position = new Vector2(f.at.x, Screen.height - f.at.y) });
+				f.began = false;
+				if (phase == TouchPhase.Ended) { fingers.Remove(f); click = f.at; }
 			}
 		}
-		internal static void EndFrame() { }
-		static Touch Make(Vector2 gui, TouchPhase phase, int id) =>
-			new Touch { fingerId = id, phase = phase, position = new Vector2(gui.x, Screen.height - gui.y) };
 		internal static void Reset()
 		{
-			touchList.Clear(); holding = tapping = null; releasing = began = tapEnding = false;
+			touchList.Clear(); fingers.Clear();
 			keysDown.Clear(); keysQueued.Clear(); axes.Clear(); acceleration = Vector3.zero; click = null;
 		}
 	}
