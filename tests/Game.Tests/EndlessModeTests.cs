@@ -106,6 +106,7 @@ public class EndlessModeTests
 		Assert.Equal("health3", health.mainTexture.name);
 		Play.Do("wait 1");
 		Assert.Equal(350, endlessmodeControl.score);
+		Assert.Contains("label \"350\"", Play.Screen);
 		NoErrors();
 	}
 
@@ -128,6 +129,7 @@ public class EndlessModeTests
 				Play.Do("tap 1000 590", "frames 1");
 				Assert.False(Control.crash);
 				Assert.Equal(score - 100, endlessmodeControl.score);
+				Assert.Contains("texture blank (1194, 158,", Play.Screen);
 			}
 			else Assert.Equal(hits == 12, endlessmodeControl.isdead);
 			if (hits < 12) SteerTo(0.6f);
@@ -160,6 +162,8 @@ public class EndlessModeTests
 		Play.Do("tap 1190 430", "frames 2");
 		Assert.True(car == null);
 		Assert.NotNull(GameObject.Find("explosionEffect(Clone)"));
+		Assert.Contains(new[] { "damageCar", "bluedamageCar", "greydamageCar", "blackdamageCar", "margaladamageCar" },
+			n => GameObject.Find(n + "(Clone)") != null);
 		Assert.Equal(50, endlessmodeControl.score);
 		Assert.Equal(0.5f, Time.timeScale);
 		Play.Do("wait 1.4");
