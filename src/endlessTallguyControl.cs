@@ -128,6 +128,8 @@ public class endlessTallguyControl : MonoBehaviour
 		isBoost = false;
 		boostbool = false;
 		counter=0;
+		scoreOnce=playAnimationOnce=true;
+		opponentMovement.playerCrashed=opponentMovement.skip=false;
 
 		levels= PlayerPrefs.GetInt("levels");
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -986,6 +988,7 @@ public class endlessTallguyControl : MonoBehaviour
 
 	void crashOn()
 	{	TrafficManager.gameStatus=true;
+		opponentMovement.playerCrashed=opponentMovement.skip=false;
 		newCount = 0;
 		audioplayOnce = true;
 		crash = false;
