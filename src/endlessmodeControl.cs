@@ -148,6 +148,7 @@ public class endlessmodeControl :MonoBehaviour {
 
 	void Start () {
         isPickup = false;
+		opponentMovement.playerCrashed = opponentMovement.skip = false;
 		isragdollOn = false;
 		oneTime = true;
 		moveBackwords = false;
@@ -875,6 +876,7 @@ public class endlessmodeControl :MonoBehaviour {
     /// </summary>
     void crashOn(){
 		TrafficManager.gameStatus = true;
+		opponentMovement.playerCrashed = opponentMovement.skip = false;
 		crash = false;
 		vertMovement = 0.5f;
 		audioplayOnce = true;

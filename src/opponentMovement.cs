@@ -1,16 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// Crash state shared by the endless riders with the booster: a crashed or skipping player. A run
-/// scene starts with neither.
+/// Crash state shared by the endless riders with the booster: a crashed or skipping player.
 /// </summary>
-public class opponentMovement : MonoBehaviour {
+public class opponentMovement {
 
 	public static bool playerCrashed;
 	public static bool skip;
-
-	void Awake () {
-		playerCrashed = false;
-		skip = false;
-	}
 }

@@ -22,7 +22,6 @@ public static partial class Scenes
 		const float z = -1018f; // the HUD's distance is 1018 + z: the run starts at 0 m
 		GameObject arrow = Kit.Obj("handleArrow");
 		arrow.AddComponent<handleArrow>();
-		arrow.AddComponent<opponentMovement>();
 		GameObject graphics = Kit.Obj("graphics");
 		graphics.AddComponent<AudioSource>();
 		Kit.Add<endlessmodeGraphics>(graphics);

@@ -17,8 +17,8 @@ public class EndlessModeTests
 		Play.Do("tap 640 360", "wait 1.2");
 	}
 
-	/// <summary>A phone tap on a button: a touch held for a tenth of a second.</summary>
-	static void Press(int x, int y) => Play.Do($"hold {x} {y}", "wait 0.1", "release");
+	/// <summary>A phone tap on a button, and the physics step that acts on it.</summary>
+	static void Press(int x, int y) => Play.Do($"tap {x} {y}", "frames 2");
 	const int PunchX = 100, KickX = 1180, ButtonY = 650;
 
 	static void SteerTo(float x)
@@ -126,7 +126,7 @@ public class EndlessModeTests
 				Assert.True(Control.crash);
 				Assert.Equal(hits / 3, endlessmodeControl.counter);
 				int score = endlessmodeControl.score;
-				Play.Do("tap 1000 590", "frames 1");
+				Play.Do("hold 1000 590", "release", "frames 1");
 				Assert.False(Control.crash);
 				Assert.Equal(score - 100, endlessmodeControl.score);
 				Assert.Contains("texture blank (1194, 158,", Play.Screen);

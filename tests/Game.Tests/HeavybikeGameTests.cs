@@ -17,7 +17,7 @@ public class HeavybikeGameTests
 	}
 
 	/// <summary>The stunt button, held for a few frames as a finger does.</summary>
-	static void Stunt() => Play.Do("hold 50 420", "frames 3", "release", "wait 1.1");
+	static void Stunt() => Play.Do("tap 50 420", "wait 1.1");
 
 	/// <summary>Steers a little away from the tall rival on the right, then back against it.</summary>
 	static void RamRightRival() => Play.Do("tilt -1", "frames 6", "tilt 1", "frames 9");
@@ -148,7 +148,7 @@ public class HeavybikeGameTests
 		Animation clips = Player.GetComponent<Animation>();
 		foreach (string stunt in new[] { "oneWheeling", "stunt1", "stunt2", "stunt3", "oneWheeling" })
 		{
-			Play.Do("hold 50 420", "frames 3", "release");
+			Play.Do("tap 50 420", "frames 2");
 			Assert.True(clips.IsPlaying(stunt), stunt);
 			Play.Do("wait 1.1");
 		}
