@@ -56,7 +56,7 @@ public static class Program
 		foreach (MonoBehaviour mb in Engine.ComponentsOf(go).OfType<MonoBehaviour>())
 		{
 			text.Append("\n  " + mb.GetType().Name + ":");
-			foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
+			foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy))
 			{
 				object v = f.GetValue(f.IsStatic ? null : mb);
 				if (v is string || v is ValueType || v == null) text.Append(" " + f.Name + "=" + (v ?? "null"));

@@ -42,9 +42,8 @@ public class attacked : MonoBehaviour
                 count++;
                 tallguyControls.hitOnce = false;
             }
-            // Needs more than three hits: with the count starting at 0, the fourth counted hit
-            // starts the crash.
-            if (count > 3 && playOnce)
+            // With the count starting at 0, the third counted hit starts the crash.
+            if (count >= 3 && playOnce)
             {
                 if (PlayerPrefs.GetInt("SoundOff") == 0)
                 {

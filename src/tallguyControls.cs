@@ -126,6 +126,7 @@ public class tallguyControls : MonoBehaviour
 		reverseforce = true;
 		hitOnce = true;
 		isReversing = false;
+		attackCount = 0;
 		score = 0;
 		cash = 0;
 		high = PlayerPrefs.GetInt ("high");

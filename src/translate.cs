@@ -119,8 +119,8 @@ public class translate : MonoBehaviour {
 						dir.Normalize ();
 					}
 					dir *= Time.deltaTime;
-						// On device there is no edge check in this scene, so tilt can carry the
-						// bike past the road.
+						// As in the editor, at or past an edge the bike may only move back inward.
+						if ((childplayer.position.x < 7.40f || dir.y > 0) && (childplayer.position.x > -3.2f || dir.y < 0))
 						transform.Translate (dir * 10);
 				}
 				

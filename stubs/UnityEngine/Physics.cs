@@ -47,7 +47,11 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 			velocity = v;
-			transform.position += v * dt;
+			// A child moves by the step in its parent's space, so its world position gathers no
+			// rounding from the round trip through a rotated parent.
+			Transform p = transform.parent;
+			if (p == null) transform.position += v * dt;
+			else transform.localPosition += p.InverseTransformPoint(p.position + v * dt);
 			Vector3 w = angularVelocity;
 			if ((constraints & RigidbodyConstraints.FreezeRotationX) != 0) w.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezeRotationY) != 0) w.y = 0;
