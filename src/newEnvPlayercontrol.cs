@@ -193,7 +193,7 @@ public class newEnvPlayercontrol : MonoBehaviour
 			// negative, the finish block below runs once, guarded by lapcompleted.
 			distance = GameObject.Find ("lapComplete").transform.position.z - transform.position.z;
 
-			if(PlayerControl.audioSource!=null){
+			if(audioSource!=null){
 				// The pitch tiers are not exclusive. At 120 or above, both the 60 and 120 branches
 				// run, and the last one wins, so the pitch ends at 1.5.
 				if(transform.GetComponent<Rigidbody>().velocity.magnitude<60f){
