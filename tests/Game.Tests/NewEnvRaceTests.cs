@@ -1,5 +1,4 @@
 // The newEnvRace scene: newEnvPlayercontrol's race, played through the host's input.
-using System;
 using UnityEngine;
 using Xunit;
 
