@@ -15,7 +15,7 @@ public class RaceTallTests
 	static void Race(int level, params (string, object)[] prefs)
 	{
 		Play.Start(Scene, prefs.Append(("KnockOutLevel", (object)level)).ToArray());
-		Play.Do("tap 640 360", "wait 1");
+		Play.Do("tap 200 200", "wait 1");
 	}
 
 	static void Attack(string button) => Play.Do(button, "wait 0.1", "release", "wait 1.2");
@@ -36,7 +36,7 @@ public class RaceTallTests
 		Play.Do("wait 2");
 		Assert.False(tallguyControls.startGame);
 		Assert.Equal(0, Player.transform.position.z, 2);
-		Play.Do("tap 640 360", "wait 1");
+		Play.Do("tap 200 200", "wait 1");
 		Assert.True(tallguyControls.startGame);
 		Assert.True(Player.transform.position.z > 50);
 		Assert.DoesNotContain(Play.Log, l => l.Contains("Exception"));
