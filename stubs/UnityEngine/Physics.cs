@@ -155,7 +155,8 @@ namespace UnityEngine
 			foreach (Rigidbody rb in Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 				rb.Integrate(dt);
 			foreach (WheelCollider w in Live().OfType<WheelCollider>()) w.Drive(dt);
-			List<Collider> all = Live();
+			// As in Unity, a wheel meets the ground by its own suspension ray and touches no collider.
+			List<Collider> all = Live().Where(c => !(c is WheelCollider)).ToList();
 			var bounds = all.Select(c => c.Bounds()).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
