@@ -17,7 +17,7 @@ public class RaceFatTests
 	static void Race(int level, string seconds, params (string, object)[] prefs)
 	{
 		Play.Start("sceneNewEnv", prefs.Append(("KnockOutLevel", level)).ToArray());
-		Play.Do("wait 1", "tap 640 100", "wait " + seconds);
+		Play.Do("wait 1", "tap 200 200", "wait " + seconds);
 	}
 
 	static void Hold(string at, string seconds) => Play.Do("hold " + at, "wait " + seconds, "release");
@@ -40,7 +40,7 @@ public class RaceFatTests
 		Assert.False(PlayerControl.startGame);
 		Assert.Equal(0, Player.transform.position.z);
 		Assert.Equal(24, Z("bike1"));
-		Play.Do("tap 640 100", "wait 2");
+		Play.Do("tap 200 200", "wait 2");
 		Assert.True(PlayerControl.startGame);
 		Assert.True(Player.transform.position.z > 20);
 		Assert.Equal("Idle", styleGui.gameMode);
@@ -128,7 +128,7 @@ public class RaceFatTests
 		Assert.Equal(6, Player.GetComponent<Common>().position);
 		Assert.Equal("1", Place("bike2"));
 		Assert.Equal("5", Place("bike5"));
-		Play.Do("tap 640 100", "wait 20");
+		Play.Do("tap 200 200", "wait 20");
 		Assert.Equal(1, Player.GetComponent<Common>().position);
 		Assert.Equal("2", Place("bike1"));
 		Assert.Equal("6", Place("bike5"));
