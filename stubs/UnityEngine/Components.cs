@@ -72,7 +72,6 @@ namespace UnityEngine
 		public AudioClip lastOneShot { get; private set; }
 		public void Play() => isPlaying = true;
 		public void Pause() => isPlaying = false;
-		public void Stop() => isPlaying = false;
 		public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}

@@ -5,7 +5,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape, Space, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch
 	{
@@ -21,7 +21,6 @@ namespace UnityEngine
 		static readonly List<Finger> fingers = new List<Finger>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysQueued = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		/// <summary>GUI point where a finger lifted this frame (top-left origin): IMGUI's click, for GUI.Button.</summary>
 		internal static Vector2? click;
 
@@ -30,7 +29,8 @@ namespace UnityEngine
 		public static Touch[] touches => touchList.ToArray();
 		public static Touch GetTouch(int i) => touchList[i];
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
+		/// <summary>Only the editor branches read axes; a phone has none.</summary>
+		public static float GetAxis(string name) => 0;
 		public static float GetAxisRaw(string name) => GetAxis(name);
 
 		// The host's input, in GUI points (origin top left); touches report Unity's bottom-left origin.
@@ -42,7 +42,6 @@ namespace UnityEngine
 		}
 		public static void Lift(int id) { foreach (Finger f in fingers.Where(f => f.id == id)) f.released = true; }
 		public static void Key(KeyCode key) => keysQueued.Add(key);
-		public static void SetAxis(string name, float value) => axes[name] = value;
 
 		internal static void BeginFrame()
 		{
@@ -59,7 +58,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			touchList.Clear(); fingers.Clear();
-			keysDown.Clear(); keysQueued.Clear(); axes.Clear(); acceleration = Vector3.zero; click = null;
+			keysDown.Clear(); keysQueued.Clear(); acceleration = Vector3.zero; click = null;
 		}
 	}
 }

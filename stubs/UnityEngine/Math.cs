@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 back => new Vector3(0, 0, -1);
-		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public static Vector3 left => new Vector3(-1, 0, 0);
 		public float sqrMagnitude => x * x + y * y + z * z;
@@ -187,7 +186,6 @@ namespace UnityEngine
 		public static Color blue => new Color(0, 0, 1);
 		public static Color cyan => new Color(0, 1, 1);
 		public static Color yellow => new Color(1, 0.92f, 0.016f);
-		public static Color white => new Color(1, 1, 1);
 	}
 
 	public struct LayerMask
@@ -202,7 +200,5 @@ namespace UnityEngine
 	{
 		internal static System.Random rng = new System.Random(1);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-		public static float value => (float)rng.NextDouble();
 	}
 }

@@ -40,8 +40,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time));
 		public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-		public void CancelInvoke() => invokes.Clear();
-		public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
 
 		public Coroutine StartCoroutine(string methodName) =>
 			StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));

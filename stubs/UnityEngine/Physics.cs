@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse, VelocityChange }
 
 	[Flags]
 	public enum RigidbodyConstraints
@@ -32,7 +32,6 @@ namespace UnityEngine
 			switch (mode)
 			{
 				case ForceMode.Force: force += f / mass; break;
-				case ForceMode.Acceleration: force += f; break;
 				case ForceMode.Impulse: impulse += f / mass; break;
 				default: impulse += f; break;
 			}
@@ -90,13 +89,6 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 		internal override (Vector3, Vector3) Bounds() => Box(center, size);
-	}
-
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		internal override (Vector3, Vector3) Bounds() => Box(center, Vector3.one * (radius * 2));
 	}
 
 	/// <summary>A wheel: its motor torque pushes its body forward, its brake slows it, rpm follows the speed.</summary>
