@@ -56,7 +56,7 @@ public class score : MonoBehaviour
 	}
 	void crashed1(){
 		// Rivals with other names leave oppoCrashed unchanged.
-		if (oppo.name.Equals ("opponent")) {
+		if (oppo.name.Equals ("opponentFatguy")) {
 			oppoCrashed = oppo.GetComponent<controls> ().crashed;
 		} else if (oppo.name.Equals ("opponentTallguys")) {
 			oppoCrashed = oppo.GetComponent<Opponentendless> ().crashed;
