@@ -43,6 +43,8 @@ public static class Program
 			case "release": Input.Lift(1); Engine.Frame(); break;
 			case "tilt": Input.acceleration = new Vector3(F(w[1]), 0, 0); break;
 			case "key": Input.Key(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); break;
+			// The bike the player chose: the bike-selection screen that sets it is not in the code.
+			case "bike": bikeSelection.bikeCount = int.Parse(w[1]); break;
 			case "screen":
 				Console.WriteLine("scene " + Application.loadedLevelName + " " + Screen.width + "x" + Screen.height);
 				foreach (string s in GUI.Screen) Console.WriteLine("  " + s);

@@ -1041,7 +1041,7 @@ public class endlessTallguyControl : MonoBehaviour
 	void mylapClear()
 	{
 		lapcompleted=true;
-		MotorCamera.reverse=true;
+		camFollow.reverse=true;
 
 		player.GetComponent<Animation>()[stunt2.name].wrapMode=WrapMode.Once;
 		player.GetComponent<Animation>().CrossFade(stunt2.name,0.2f,PlayMode.StopAll);

@@ -24,7 +24,7 @@ public static partial class Scenes
 		arrow.AddComponent<handleArrow>();
 		GameObject graphics = Kit.Obj("graphics");
 		graphics.AddComponent<AudioSource>();
-		Kit.Add<endlessmodeGraphics>(graphics);
+		Kit.Add<endlessmodeGraphics>(graphics).bip = Kit.Obj("bip");
 		GameObject camera = Kit.Obj("Main Camera");
 		Camera cam = camera.AddComponent<Camera>();
 		MotorCamera follow = camera.AddComponent<MotorCamera>();
