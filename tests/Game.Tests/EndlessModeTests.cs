@@ -49,8 +49,6 @@ public class EndlessModeTests
 	/// <summary>The HUD's distance label, "N m".</summary>
 	static int Metres() => int.Parse(Regex.Match(Play.Screen, "label \"(\\d+) m\"").Groups[1].Value);
 
-	static void NoErrors() => Assert.DoesNotContain(Play.Log, l => l.Contains("Exception"));
-
 	[Fact]
 	public void ATapStartsTheRunTheDistanceGrowsAndTheRoadKeepsComing()
 	{
@@ -69,7 +67,7 @@ public class EndlessModeTests
 		Play.Do("wait 0.1");
 		Assert.True(GameObject.Find("TimeFinishTimeMode(Clone)").transform.position.z > At.z + 1000);
 		Assert.True(GameObject.Find("tunnel(Clone)").transform.position.z > marker);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -82,7 +80,7 @@ public class EndlessModeTests
 		Assert.InRange(At.x, 5.5f, 5.9f);
 		Play.Do("tilt -1", "wait 1.5");
 		Assert.InRange(At.x, -0.1f, 0.3f);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -107,7 +105,7 @@ public class EndlessModeTests
 		Play.Do("wait 1");
 		Assert.Equal(350, endlessmodeControl.score);
 		Assert.Contains("label \"350\"", Play.Screen);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -137,7 +135,7 @@ public class EndlessModeTests
 		Assert.Equal("Idle", endlessmodeGraphics.gameMode);
 		Play.Do("wait 2.1");
 		Assert.Equal("GameOver", endlessmodeGraphics.gameMode);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -149,7 +147,7 @@ public class EndlessModeTests
 		Assert.Equal(0, endlessmodeControl.score);
 		Play.Do("wait 1.5");
 		Assert.Equal(50, endlessmodeControl.score);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -169,7 +167,7 @@ public class EndlessModeTests
 		Play.Do("wait 1.4");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Rider.GetComponent<turn>().enabled);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -199,7 +197,7 @@ public class EndlessModeTests
 		z = At.z;
 		Play.Do("frames 10");
 		Assert.Equal(9, At.z - z, 1);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -222,7 +220,7 @@ public class EndlessModeTests
 		Assert.Equal("Idle", endlessmodeGraphics.gameMode);
 		Play.Do("wait 0.2");
 		Assert.Equal("GameOver", endlessmodeGraphics.gameMode);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -238,7 +236,7 @@ public class EndlessModeTests
 		float x = At.x;
 		Play.Do("tilt 1", "wait 0.1");
 		Assert.True(At.x > x + 0.5f);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -250,7 +248,7 @@ public class EndlessModeTests
 		Assert.True(opponentMovement.playerCrashed);
 		Begin();
 		WaitFor(() => GameObject.Find("nitro(Clone)") != null, 7);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -263,6 +261,6 @@ public class EndlessModeTests
 		WaitFor(() => Control.lapcompleted, 20);
 		Assert.True(MotorCamera.reverse);
 		Assert.True(Rider.GetComponent<Animation>().IsPlaying("stunt1"));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 }

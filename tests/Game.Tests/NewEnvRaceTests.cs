@@ -7,7 +7,6 @@ public class NewEnvRaceTests
 	static newEnvPlayercontrol Control => GameObject.Find("Player").GetComponent<newEnvPlayercontrol>();
 	static Animation Rider => GameObject.Find("Player").GetComponent<Animation>();
 	static float Pitch => Control.raceSound.GetComponent<AudioSource>().pitch;
-	static void NoScriptFailed() => Assert.DoesNotContain(Play.Log, line => line.Contains("Exception"));
 
 	[Fact]
 	public void ATapStartsTheRaceTheWheelsTurnWithTheRpmAndThePitchFollowsTheSpeed()
@@ -32,7 +31,7 @@ public class NewEnvRaceTests
 		Assert.True(Control.GetComponent<Rigidbody>().velocity.magnitude >= 120);
 		Assert.Equal(1.5f, Pitch);
 		Assert.Equal("Idle", styleGui.gameMode);
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -46,7 +45,7 @@ public class NewEnvRaceTests
 		Assert.InRange(GameObject.Find("Main Camera").GetComponent<camFollow>().distance, 6.5f, 7.9f);
 		Play.Do("release", "wait 0.2");
 		Assert.False(newEnvPlayercontrol.isReversing);
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -73,7 +72,7 @@ public class NewEnvRaceTests
 		Assert.True(Rider.IsPlaying("oneWheeling"));
 		Play.Do("wait 1");
 		Assert.True(Rider.IsPlaying("race"));
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -100,7 +99,7 @@ public class NewEnvRaceTests
 		Assert.False(Control.crash);
 		Assert.Equal(0, newEnvPlayercontrol.attackCount);
 		Assert.True(Control.raceSound.activeSelf);
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -117,7 +116,7 @@ public class NewEnvRaceTests
 		Assert.Equal("LevelComplete", styleGui.gameMode);
 		Assert.Equal(300, PlayerPrefs.GetInt("high"));
 		Assert.Equal(300, PlayerPrefs.GetInt("score"));
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -130,7 +129,7 @@ public class NewEnvRaceTests
 		Assert.Equal("GameOver", styleGui.gameMode);
 		Assert.False(newEnvPlayercontrol.lapCompletebool);
 		Assert.Equal(GameObject.Find("graphics").GetComponent<styleGui>().totalOpp, Control.GetComponent<Common>().position);
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -142,6 +141,6 @@ public class NewEnvRaceTests
 		Assert.True(Control.GetComponent<Rigidbody>().velocity.magnitude >= 120);
 		Assert.Equal(1f, Pitch);
 		Assert.False(Control.GetComponent<AudioSource>().isPlaying);
-		NoScriptFailed();
+		Play.NoScriptErrors();
 	}
 }

@@ -29,4 +29,7 @@ public static class Play
 	}
 
 	public static string Screen => string.Join("\n", GUI.Screen);
+
+	/// <summary>No script message threw (the engine logs each exception and goes on).</summary>
+	public static void NoScriptErrors() => Xunit.Assert.DoesNotContain(Log, l => l.Contains("Exception"));
 }

@@ -39,7 +39,7 @@ public class RaceTallTests
 		Play.Do("tap 200 200", "wait 1");
 		Assert.True(tallguyControls.startGame);
 		Assert.True(Player.transform.position.z > 50);
-		Assert.DoesNotContain(Play.Log, l => l.Contains("Exception"));
+		Play.NoScriptErrors();
 	}
 
 	[Fact]

@@ -51,7 +51,6 @@ public class RunScreensTests
 
 	static int Mark => Play.Log.Count;
 	static bool Logged(int from, string text) => Play.Log.Skip(from).Any(l => l.Contains(text));
-	static void NoErrors() => Assert.DoesNotContain(Play.Log, l => l.Contains("Exception"));
 
 	[Fact]
 	public void PauseStopsTheRunCreditsItsScoreOnceAndMenuLeavesWithTheCountersReset()
@@ -84,7 +83,7 @@ public class RunScreensTests
 		Play.Do(MenuBtn, "frames 1");
 		Assert.Equal("bikeSelectLevel 2", Application.loadedLevelName);
 		Assert.Equal((0, 1f, 1f), (boostercollision.boostCount, Time.timeScale, AudioListener.volume));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -103,7 +102,7 @@ public class RunScreensTests
 		Play.Do("key Escape");
 		Assert.Equal("Idle", Mode);
 		Assert.False(endlessTallguyControl.startGame);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -124,7 +123,7 @@ public class RunScreensTests
 		Play.Do(RightBtn, "frames 1");
 		Assert.Equal(("heavybikeGame", "Idle", 1f), (Application.loadedLevelName, Mode, Time.timeScale));
 		Assert.Equal(0f, Rider.position.z);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -154,7 +153,7 @@ public class RunScreensTests
 		Assert.Contains("texture missionText ", Play.Screen);
 		Play.Do("frames 3");
 		Assert.Equal(("knockout", "Idle"), (Application.loadedLevelName, Mode));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -167,7 +166,7 @@ public class RunScreensTests
 		WaitFor(() => Mode == "LevelComplete", 3);
 		Play.Do(RightBtn, "frames 3");
 		Assert.Equal(("heavybikeGameNew", 1), (Application.loadedLevelName, PlayerPrefs.GetInt("Mission")));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -188,7 +187,7 @@ public class RunScreensTests
 		Play.Do(MenuBtn, "frames 1");
 		Assert.Equal("bikeSelectLevel 2", Application.loadedLevelName);
 		Assert.True(bikeSelection.GameMode);
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -210,7 +209,7 @@ public class RunScreensTests
 			.Count(icon => Play.Screen.Contains("texture " + icon + " ")));
 		Play.Do(LeftBtn, "frames 1");
 		Assert.Equal(("knockout", "Idle", 3), (Application.loadedLevelName, Mode, PlayerPrefs.GetInt("Mission")));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -244,7 +243,7 @@ public class RunScreensTests
 		Assert.Contains("texture loadingText ", Play.Screen);
 		Play.Do("frames 3");
 		Assert.Equal(("knockout", "Idle"), (Application.loadedLevelName, Mode));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 
 	[Fact]
@@ -256,6 +255,6 @@ public class RunScreensTests
 		Play.Do(RightBtn, "frames 1");
 		Assert.Equal((7, 0), (PlayerPrefs.GetInt("Mission"), PlayerPrefs.GetInt("levels")));
 		Assert.Equal(("heavybikeGame", "Idle"), (Application.loadedLevelName, Mode));
-		NoErrors();
+		Play.NoScriptErrors();
 	}
 }
