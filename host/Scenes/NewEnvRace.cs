@@ -1,6 +1,6 @@
 // newEnvRace: the race of newEnvPlayercontrol. The tall guy ("Player") rides up +z to "lapComplete"
-// against five opponentControl rivals in the lane beside him; wheelcolliderss drives the rear wheel
-// colliders, which the engine turns into a push and an rpm.
+// against five opponentControl rivals in the lane beside him; wheelcolliderss drives his rear wheel
+// collider, which the engine turns into a push and an rpm.
 using UnityEngine;
 
 public static partial class Scenes
@@ -11,7 +11,7 @@ public static partial class Scenes
 		GameObject graphics = Kit.Obj("graphics");
 		Kit.Add<graphicsStyle>(graphics); // a styleGui; Common's "Player" branch reads it as graphicsStyle
 		Kit.Add<handleArrow>(Kit.Obj("handleArrow"));
-		Kit.Box(Kit.Obj("lapComplete", null, new Vector3(0, 0, 500)), new Vector3(40, 10, 1), true);
+		Kit.Box(Kit.Obj("lapComplete", null, new Vector3(0, 0, 500)), new Vector3(40, 10, 10), true); // deep enough that no step jumps it
 		GameObject smoke = Kit.Obj("smoke");
 		Engine.MakePrefab(smoke);
 
@@ -62,17 +62,19 @@ public static partial class Scenes
 		follow.target = follow.player = p.transform;
 		follow.distance = 8;
 
-		// Rivals start behind in the next lane and roll from the start (wheelcolliderss waits for nothing);
+		// Rivals wait a little ahead in the next lane. After the start opponentControl keeps each one
+		// level with the rider once he comes within 2 and rides faster than 20, and leans it over
+		// (towards roll 92), so that bike1, bike2 and bike3 in turn reach his side as they attack.
 		// ObjectController keeps as many as KnockOutLevel allows.
 		GameObject opponents = Kit.Obj("opponents");
 		ObjectController keep = Kit.Add<ObjectController>(opponents);
 		Common common = Kit.Add<Common>(p);
 		common.playerBike = p;
-		common.bike1 = NewEnvRival(opponents.transform, "bike1", -6, p.transform); keep.bike1 = common.bike1.transform;
-		common.bike2 = NewEnvRival(opponents.transform, "bike2", -9, p.transform); keep.bike2 = common.bike2.transform;
-		common.bike3 = NewEnvRival(opponents.transform, "bike3", -12, p.transform); keep.bike3 = common.bike3.transform;
-		common.bike4 = NewEnvRival(opponents.transform, "bike4", -15, p.transform); keep.bike4 = common.bike4.transform;
-		common.bike5 = NewEnvRival(opponents.transform, "bike5", -18, p.transform); keep.bike5 = common.bike5.transform;
+		common.bike1 = NewEnvRival(opponents.transform, "bike1", 1.2f, 7.6f, p.transform); keep.bike1 = common.bike1.transform;
+		common.bike2 = NewEnvRival(opponents.transform, "bike2", 1.3f, 8.2f, p.transform); keep.bike2 = common.bike2.transform;
+		common.bike3 = NewEnvRival(opponents.transform, "bike3", 1.55f, 9.4f, p.transform); keep.bike3 = common.bike3.transform;
+		common.bike4 = NewEnvRival(opponents.transform, "bike4", 1.7f, 7.0f, p.transform); keep.bike4 = common.bike4.transform;
+		common.bike5 = NewEnvRival(opponents.transform, "bike5", 1.8f, 8.2f, p.transform); keep.bike5 = common.bike5.transform;
 	}
 
 	/// <summary>A wheel mesh and its collider (turned to push along +z) at local z of a bike.</summary>
@@ -93,9 +95,9 @@ public static partial class Scenes
 		return box.transform;
 	}
 
-	static GameObject NewEnvRival(Transform parent, string name, float z, Transform player)
+	static GameObject NewEnvRival(Transform parent, string name, float x, float z, Transform player)
 	{
-		GameObject r = Kit.Obj(name, parent, new Vector3(1, 0, z), "Opponent");
+		GameObject r = Kit.Obj(name, parent, new Vector3(x, 0, z), "Opponent");
 		Kit.Body(r, false).constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
 		Kit.Box(r, new Vector3(1.2f, 2, 1), center: new Vector3(0, 1, 0));
 		Kit.Anim(r, ("punch", 1), ("idle", 1), ("attack", 1), ("stunt", 1), ("race", 1));
@@ -105,8 +107,6 @@ public static partial class Scenes
 		rival.player = player; rival.opponent = r.transform;
 		rival.eventPoint = Kit.Obj("eventPoint", r.transform, new Vector3(0, 1, 0.5f)).transform;
 		rival.frontWheel1 = front; rival.rearWheel1 = rear; rival.wheelFL = wheelFL; rival.wheelRL = wheelRL;
-		wheelcolliderss engine = Kit.Add<wheelcolliderss>(r);
-		engine.FrontLeftWheel = front; engine.BackLeftWheel = rear; engine.wheel = rear.transform;
 		return r;
 	}
 }

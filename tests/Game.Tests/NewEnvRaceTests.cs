@@ -8,10 +8,33 @@ public class NewEnvRaceTests
 	static Animation Rider => GameObject.Find("Player").GetComponent<Animation>();
 	static float Pitch => Control.raceSound.GetComponent<AudioSource>().pitch;
 
+	/// <summary>The race as a fresh game starts it: the hit count is static and only a crash clears it.</summary>
+	static void Race(params (string, object)[] prefs)
+	{
+		newEnvPlayercontrol.attackCount = 0;
+		Play.Start("newEnvRace", prefs);
+	}
+
+	[Fact]
+	public void BeforeTheFirstTouchNoRiderMovesAndThePlayerTakesNoHit()
+	{
+		Race();
+		Play.Do("frames 1");
+		Vector3[] start = Riders();
+		Play.Do("wait 3");
+		Assert.Equal(start, Riders());
+		Assert.Equal(0, newEnvPlayercontrol.attackCount);
+		Assert.False(Control.raceSound.activeSelf);
+		Play.NoScriptErrors();
+	}
+
+	static Vector3[] Riders() => System.Array.ConvertAll(new[] { "Player", "bike1", "bike2", "bike3", "bike4", "bike5" },
+		n => GameObject.Find(n).transform.position);
+
 	[Fact]
 	public void ATapStartsTheRaceTheWheelsTurnWithTheRpmAndThePitchFollowsTheSpeed()
 	{
-		Play.Start("newEnvRace");
+		Race();
 		Play.Do("frames 3");
 		Assert.False(newEnvPlayercontrol.startGame);
 		Assert.Equal(0, Control.transform.position.z);
@@ -37,7 +60,7 @@ public class NewEnvRaceTests
 	[Fact]
 	public void HoldingTheBrakeReversesWithSmokeTheBrakeSoundAndTheCameraPulledIn()
 	{
-		Play.Start("newEnvRace");
+		Race();
 		Play.Do("tap 350 100", "wait 1", "hold 640 360", "wait 0.5");
 		Assert.True(newEnvPlayercontrol.isReversing);
 		Assert.NotNull(GameObject.Find("smoke(Clone)"));
@@ -51,7 +74,7 @@ public class NewEnvRaceTests
 	[Fact]
 	public void PunchKickAndStuntPlayTheirClipsAndArmTheProbesForTheClipsLength()
 	{
-		Play.Start("newEnvRace");
+		Race();
 		Play.Do("tap 350 100", "wait 0.5", "hold 1050 620", "wait 0.1", "release");
 		Assert.True(Control.isAttacking);
 		Assert.True(Rider.IsPlaying("punch"));
@@ -76,26 +99,24 @@ public class NewEnvRaceTests
 	}
 
 	[Fact]
-	public void RivalsKickingTheBikeCrashItOnTheThirdHitUntilTheSurviveClipEnds()
+	public void RivalsLeaningInCrashTheBikeOnTheThirdHitUntilTheSurviveClipEnds()
 	{
-		// The rider waits at the start: the rivals ride past him and attack as they pass.
-		Play.Start("newEnvRace");
-		Play.Do("wait 0.7");
+		// bike1, bike2 and bike3 ride alongside, each leaning in on the rider in its turn.
+		Race();
+		Play.Do("tap 350 100", "wait 1.5");
 		Assert.Equal(1, newEnvPlayercontrol.attackCount);
 		Assert.True(Rider.IsPlaying("unstable"));
-		Play.Do("wait 0.12");
+		Play.Do("wait 1.2");
 		Assert.Equal(2, newEnvPlayercontrol.attackCount);
 		Assert.False(Control.crash);
-		Play.Do("wait 0.13");
+		Play.Do("wait 2.9");
 		Assert.True(Control.crash);
+		Assert.Equal(3, newEnvPlayercontrol.attackCount);
 		Assert.True(Rider.IsPlaying("survive"));
 		Assert.False(Control.raceSound.activeSelf);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, Control.GetComponent<Rigidbody>().constraints);
-		Play.Do("wait 0.3");
-		Assert.True(GameObject.Find("bike5").transform.position.z > 0); // its pass, in the crash, does not count
-		Assert.Equal(3, newEnvPlayercontrol.attackCount);
 
-		Play.Do("wait 0.8");
+		Play.Do("wait 1");
 		Assert.False(Control.crash);
 		Assert.Equal(0, newEnvPlayercontrol.attackCount);
 		Assert.True(Control.raceSound.activeSelf);
@@ -105,9 +126,9 @@ public class NewEnvRaceTests
 	[Fact]
 	public void ReachingLapCompleteAheadOfTheLastPlaceClearsTheLevelAndSavesTheScores()
 	{
-		Play.Start("newEnvRace", ("score", 300), ("high", 100));
+		// bike1 alone (knockout level 5) leans in while the rider punches, which never counts as a hit.
+		Race(("score", 300), ("high", 100), ("KnockOutLevel", 5));
 		Play.Do("tap 350 100", "wait 1", "hold 1050 620", "wait 0.1", "release", "wait 5.5");
-		// The rivals ride on the bike's backPoint from behind, which never counts as a hit.
 		Assert.Equal(0, newEnvPlayercontrol.attackCount);
 		Assert.True(newEnvPlayercontrol.lapCompletebool);
 		Assert.Equal(1, Control.GetComponent<Common>().position);
@@ -122,9 +143,9 @@ public class NewEnvRaceTests
 	[Fact]
 	public void ReachingLapCompleteInLastPlaceEndsTheRaceAsGameOver()
 	{
-		// Three rivals (knockout level 3) ride past while the rider waits, and stay ahead.
-		Play.Start("newEnvRace", ("KnockOutLevel", 3));
-		Play.Do("wait 2.5", "tap 350 100", "wait 6");
+		// Three rivals (knockout level 3) knock the rider down and ride on ahead.
+		Race(("KnockOutLevel", 3));
+		Play.Do("tap 350 100", "wait 9.5");
 		Assert.False(GameObject.Find("opponents").transform.Find("bike4").gameObject.activeSelf);
 		Assert.Equal("GameOver", styleGui.gameMode);
 		Assert.False(newEnvPlayercontrol.lapCompletebool);
@@ -136,7 +157,7 @@ public class NewEnvRaceTests
 	public void WithTheSoundOffTheEnginePitchStaysAtOne()
 	{
 		// The pitch bands run only once soundOn has taken the rider's AudioSource, which it skips when SoundOff is 1.
-		Play.Start("newEnvRace", ("SoundOff", 1));
+		Race(("SoundOff", 1));
 		Play.Do("tap 350 100", "wait 5");
 		Assert.True(Control.GetComponent<Rigidbody>().velocity.magnitude >= 120);
 		Assert.Equal(1f, Pitch);
