@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The fat-guy scenes' camera: it follows its target at distance, from behind, or from ahead
-/// looking back while reverse is set.
+/// looking back while reverse is set. While endlessmodeControl shoots (camOn) or sends the camera
+/// back (moveBackwords), it leaves the camera to that controller.
 /// </summary>
 public class MotorCamera : MonoBehaviour {
 
@@ -13,7 +14,7 @@ public class MotorCamera : MonoBehaviour {
 	public float height = 3f;
 
 	void LateUpdate () {
-		if (target == null) {
+		if (target == null || endlessmodeControl.camOn || endlessmodeControl.moveBackwords) {
 			return;
 		}
 		float side = reverse ? 1f : -1f;

@@ -97,6 +97,7 @@ public static partial class Scenes
 		track.scorePop = c.scorePop;
 
 		GameObject target = Kit.Obj("playerTarget", null, new Vector3(2.9f, 0, z + 150));
+		target.layer = 2; // "Ignore Raycast": the gun's ray passes this trigger
 		Kit.Box(target, new Vector3(20, 6, 4), true);
 		Kit.Add<targetMove>(target).player = t;
 

@@ -134,6 +134,7 @@ public static partial class Scenes
 
 			// The boost lasts until the rider catches up with this trigger, which rides ahead.
 			GameObject target = Kit.Obj("playerTarget", null, new Vector3(2.9f, 0, 80));
+			target.layer = 2; // "Ignore Raycast": the gun's ray passes this trigger
 			Kit.Box(target, new Vector3(20, 5, 2), trigger: true);
 			Kit.Add<targetMove>(target).player = p.transform;
 

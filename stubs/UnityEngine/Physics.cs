@@ -188,8 +188,10 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>As in Unity, every layer but layer 2, "Ignore Raycast".</summary>
+		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) =>
-			Raycast(origin, direction, out hit, maxDistance, ~0);
+			Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
 		{
 			hit = new RaycastHit();

@@ -171,6 +171,39 @@ public class EndlessModeTests
 	}
 
 	[Fact]
+	public void WhileShootingTheCameraTakesTheShootingViewThenGoesBackToFollowing()
+	{
+		Begin();
+		Transform cam = GameObject.Find("Main Camera").transform;
+		Play.Do("tap 1190 430", "wait 0.3");
+		Assert.True(endlessmodeControl.camOn);
+		Assert.InRange(Vector3.Distance(cam.position, Control.camTarget.position), 0, 1.2f);
+		Assert.Equal(Control.camTarget.position.y, cam.position.y, 1);
+		Play.Do("wait 0.8");
+		Assert.False(endlessmodeControl.camOn || endlessmodeControl.moveBackwords);
+		Assert.Equal(At + new Vector3(0, 3, -5), cam.position);
+		Play.NoScriptErrors();
+	}
+
+	[Fact]
+	public void AfterABoostTheGunStillDestroysTheCarItAimsAt()
+	{
+		// The boost ends at playerTarget, which then rides level with the rider, on the gun's way out.
+		Begin();
+		WaitFor(() => GameObject.Find("nitro(Clone)") != null, 7);
+		SteerTo(GameObject.Find("nitro(Clone)").transform.position.x);
+		WaitFor(() => Control.boostbool, 5);
+		WaitFor(() => !Control.boostbool, 3);
+		WaitFor(() => Ahead(Cars) is GameObject c && c.transform.position.z - At.z < 45, 25);
+		GameObject car = Ahead(Cars);
+		int score = endlessmodeControl.score;
+		Play.Do("tap 1190 430", "frames 2");
+		Assert.True(car == null);
+		Assert.Equal(score + 50, endlessmodeControl.score);
+		Play.NoScriptErrors();
+	}
+
+	[Fact]
 	public void BoosterPickupsBoostUntilThePlayerTargetAndHealthPickupsComeEveryFiveSeconds()
 	{
 		Begin();
