@@ -50,10 +50,10 @@ public class AMNetworkManager
 
 		WWW www = NetworkCall (3, generatedJson);
 		// Suspends the coroutine until the WWW request finishes, so error, headers and text are
-		// read only afterwards.
+		// read only afterwards; with no NetworkLayer it waits one frame and the lookup fails.
 		yield return www;
 
-		if (www.error != null) {
+		if (www == null || www.error != null) {
 			amInterface.OnRequestFailed (requestedAdType, sceneIndex);
 		} else {
 			string response = GetResponseString (www);

@@ -31,7 +31,7 @@ class CAAdColony : AdNetwork
         options.AdOrientation = AdOrientationType.AdColonyOrientationAll;
         string[] zoneIds  = new string[2] { adColonyZoneID, adColonyZoneID };
 
-        AdColony.Ads.Configure(appKey, null, zoneIds);
+        AdColony.Ads.Configure(appKey, options, zoneIds);
     }
 
     override
@@ -47,12 +47,13 @@ class CAAdColony : AdNetwork
     override
     public bool showAd(int sceneID)
     {
-        // Ad is cleared right after showing, so one received ad plays at most once. Another
-        // requestAd and OnRequestInterstitial are needed before the next show.
+        // Ad and flag are cleared right after showing, so one received ad plays at most once.
+        // Another requestAd and OnRequestInterstitial are needed before the next show.
         if (Ad != null && isAdAvailable)
         {
             AdColony.Ads.ShowAd(Ad);
             Ad = null;
+            isAdAvailable = false;
             return true;
         }
         else
@@ -68,7 +69,7 @@ class CAAdColony : AdNetwork
     override
     public bool IsAdAvailable(int sceneID)
     {
-        // Reads only the flag, which OnRequestInterstitial sets and only a request failure or
+        // Reads only the flag, which OnRequestInterstitial sets and a show, a request failure or
         // expiry clears.
         return isAdAvailable;
     }

@@ -54,6 +54,7 @@ class CAAdmobNativeAd
         if (nativeExpressAdView != null)
         {
             nativeExpressAdView.Destroy();
+            nativeExpressAdView = null;
         }
     }
 }

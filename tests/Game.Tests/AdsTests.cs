@@ -53,6 +53,28 @@ public class AdsTests
 		finally { Scenes.AdServer.Completed = true; }
 	}
 
+	[Fact]
+	public void ALookupWithNoNetworkLayerFails()
+	{
+		Play.Start("mainMenu3");
+		UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<NetworkLayer>());
+		Play.Do("frames 3");
+		int start = Play.Log.Count;
+		new AM(3).LoadAdNetworkForScene(2, 2, RequestedAdType.InterstitialAd);
+		Play.Do("frames 2");
+		Assert.True(After("InterstitialAd lookup failed for scene 2", start) >= 0);
+	}
+
+	[Fact]
+	public void AShownAdColonyAdIsNoLongerAvailable()
+	{
+		Play.Start("mainMenu3");
+		var adColony = new CAAdColony();
+		adColony.OnRequestInterstitial(new AdColony.InterstitialAd { ZoneId = "zone-interstitial" });
+		Assert.True(adColony.showAd(0));
+		Assert.False(adColony.IsAdAvailable(0));
+	}
+
 	[Theory]
 	[InlineData(10)]
 	[InlineData(200000)]
