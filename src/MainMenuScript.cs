@@ -338,6 +338,7 @@ public class MainMenuScript : MonoBehaviour {
 			{
 				helpbool = true;
 				GetComponent<AudioSource>().PlayOneShot(btnclickSound);
+				Application.OpenURL("https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
 			}
 
 			// The toggle writes SoundOff at once (1 = off, 0 = on) and also pauses or resumes the
@@ -377,7 +378,6 @@ public class MainMenuScript : MonoBehaviour {
 		if(helpbool == true)
 		{
 			GUI.DrawTexture(new Rect( 0 , 0 , Screen.width , Screen.height),helpTexture);
-			Application.OpenURL("https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
 		}
 			
 		// Runs every frame the quit menu is open and keeps ispaused and showPauseAd set; Update

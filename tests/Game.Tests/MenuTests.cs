@@ -60,9 +60,9 @@ public class MenuTests
 		Play.Start("mainMenu3");
 		Play.Do("wait 1", HelpBtn, "frames 1");
 		Assert.Equal("texture helpTexture (0, 0, 1280, 720)", Play.Screen);
-		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en", Play.Log);
 		// bike2 played its punch sound at the start; its yahoo (1.5 s) and kick (3.5 s) stay silent.
 		Play.Do("wait 3");
+		Assert.Single(Play.Log, "OpenURL https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
 		Assert.Equal("punchSound", Audio("bike2").lastOneShot.name);
 		Play.Do("tap 640 300");
 		Assert.False(MainMenuScript.helpbool);
