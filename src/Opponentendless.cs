@@ -113,7 +113,7 @@ public class Opponentendless : MonoBehaviour {
 					Vector3.right, out ray, 2f)) {
 					Debug.DrawRay (opponent.position + new Vector3 (0.4f, 1.1f, 0.1f), Vector3.right, Color.red);
 				if (ray.collider.tag.Contains ("Player")) {
-					int punchAttack = Random.Range(0,1);
+					int punchAttack = Random.Range(0,2);
 					if(punchAttack == 0){
 					isAttacking = true;
 					if (attackOnce) {
@@ -158,7 +158,7 @@ public class Opponentendless : MonoBehaviour {
 				     Vector3.left, out ray, 2f)) {
 					Debug.DrawRay (opponent.position + new Vector3 (-0.4f, 1.1f, 0f), Vector3.left*2, Color.green);
 				if (ray.collider.tag.Contains ("Player")) {
-					int punchAttack = Random.Range(0,1);
+					int punchAttack = Random.Range(0,2);
 					if(punchAttack == 0){
 					isAttacking = true;
 				

@@ -39,8 +39,8 @@ public class attackedByOthers : MonoBehaviour
     }
     /// <summary>
     /// The attacking flag comes from endlessmodeControl in endlessMode and knockout, and from
-    /// endlessTallguyControl in heavybikeGame. In any other scene it keeps its last value, which
-    /// starts as false.
+    /// endlessTallguyControl in heavybikeGame and heavybikeGameNew. In any other scene it keeps its
+    /// last value, which starts as false.
     /// </summary>
     private void OnCollisionEnter(Collision col)
     {
@@ -53,7 +53,7 @@ public class attackedByOthers : MonoBehaviour
         {
             attacking = Player.GetComponent<endlessmodeControl>().isAttacking;
         }
-        if (Application.loadedLevelName.Equals("heavybikeGame"))
+        if (Application.loadedLevelName.Equals("heavybikeGame") || Application.loadedLevelName.Equals("heavybikeGameNew"))
         {
             attacking = Player.GetComponent<endlessTallguyControl>().isAttacking;
         }

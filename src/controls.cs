@@ -178,7 +178,7 @@ public class controls : MonoBehaviour {
 					Debug.DrawRay (opponent.position + new Vector3 (0.4f, 0.6f, 0f), Vector3.right, Color.blue);
 					// Contains matches any tag with "Player" in it, not only "Player" itself.
 					if (hit.collider.tag.Contains ("Player")) {
-						int rand = Random.Range (0, 1);
+						int rand = Random.Range (0, 2);
 						if (rand == 0) {
 							// Set on every frame the player is in range, even while the lock is
 							// held. After attackOn runs, a player still beside the rider starts a
@@ -233,7 +233,7 @@ public class controls : MonoBehaviour {
 				if (Physics.Raycast (opponent.transform.position + new Vector3 (-0.4f, 0.6f, 0f), Vector3.left, out hit, 1.5f)) {
 					Debug.DrawRay (opponent.position + new Vector3 (-0.4f, 0.6f, 0f), Vector3.left, Color.yellow);
 					if (hit.collider.tag.Contains ("Player")) {
-						int rand = Random.Range (0, 1);
+						int rand = Random.Range (0, 2);
 						if (rand == 0) {
 							isAttacking = true;
 							if (attackOnce == true) {

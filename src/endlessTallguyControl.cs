@@ -128,7 +128,7 @@ public class endlessTallguyControl : MonoBehaviour
 		isBoost = false;
 		boostbool = false;
 		counter=0;
-		scoreOnce=playAnimationOnce=true;
+		scoreOnce=playAnimationOnce=playOnce=true;
 		opponentMovement.playerCrashed=opponentMovement.skip=false;
 
 		levels= PlayerPrefs.GetInt("levels");

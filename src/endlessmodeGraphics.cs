@@ -231,7 +231,7 @@ public class endlessmodeGraphics : MonoBehaviour
                         if (counternew == 3)
                         {
                             GUI.DrawTexture(new Rect(Screen.width * 0.933f, Screen.height * 0.35f, Screen.width * 0.04f, Screen.width * 0.04f), blank);
-                            GUI.DrawTexture(new Rect(Screen.width * 0.933f, Screen.height * 0.275f, Screen.width * 0.04f, Screen.width * 0.04f), blank);
+                            GUI.DrawTexture(new Rect(Screen.width * 0.933f, Screen.height * 0.285f, Screen.width * 0.04f, Screen.width * 0.04f), blank);
                         }
                         else if (counternew < 3)
                         {
@@ -285,10 +285,10 @@ public class endlessmodeGraphics : MonoBehaviour
                             if (levels == 1)
                             {
                                 float timer1 = GameObject.Find("Player").GetComponent<trackEndless>().timer;
-                                // Splits the timer seconds into mm : ss. For example, 125.4 s
-                                // gives "02 : 05", since {0:00} rounds the fraction.
+                                // Splits the timer seconds into mm : ss. For example, 125.6 s
+                                // gives "02 : 05": the fraction is dropped.
                                 float minutes1 = Mathf.Floor(timer1 / 60);
-                                float seconds1 = timer1 % 60;
+                                float seconds1 = Mathf.Floor(timer1 % 60);
                                 textTime = string.Format("{0:00} : {1:00}", minutes1, seconds1);
                                 GUI.DrawTexture(new Rect(Screen.width * 0.08f, Screen.height * 0f, Screen.width * 0.07f, Screen.width * 0.07f), timeBar);
                                 GUI.Label(new Rect(Screen.width * 0.08f, Screen.height * 0.125f, dpGrp.width * 0.1f, dpGrp.width * 0.1f), textTime, labels);
@@ -310,7 +310,7 @@ public class endlessmodeGraphics : MonoBehaviour
 
                                 float timer1 = GameObject.Find("Fatguy-on-harley_animated-FBX 1").GetComponent<trackEndless>().timer;
                                 float minutes1 = Mathf.Floor(timer1 / 60);
-                                float seconds1 = timer1 % 60;
+                                float seconds1 = Mathf.Floor(timer1 % 60);
                                 textTime = string.Format("{0:00} : {1:00}", minutes1, seconds1);
 
                                 labels.fontSize = Convert.ToInt32(Screen.width * 0.028f);
@@ -648,9 +648,8 @@ public class endlessmodeGraphics : MonoBehaviour
 					if (GUI.Button (rateUsPos, string.Empty, rateUs)) {
 					Application.OpenURL ("https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
 					}
-					// The game-over menu path does not set Time.timeScale back itself; Start in
-					// the next gameplay scene sets it to 1.
 					if (GUI.Button (menuPos, string.Empty, menuStyle)) {
+						Time.timeScale = 1;
 						hideit.carCount = 0;
 						boostercollision.boostCount = 0;
 						ispaused = false;
@@ -803,6 +802,7 @@ public class endlessmodeGraphics : MonoBehaviour
 					ispaused = false;
 					Time.timeScale = 1;
 					hideit.carCount = 0;
+					boostercollision.boostCount = 0;
 					bikeSelection.GameMode = true;
 					Application.LoadLevel ("bikeSelectLevel 2");
 					if (PlayerPrefs.GetInt ("SoundOff") == 0) {
@@ -813,6 +813,7 @@ public class endlessmodeGraphics : MonoBehaviour
 				if (GUI.Button (levelclearRestart, string.Empty, replayStyle)) {
 					ispaused = false;
 					hideit.carCount = 0;
+					boostercollision.boostCount = 0;
 					Application.LoadLevel (Application.loadedLevel);
 					Time.timeScale = 1;
 					if (PlayerPrefs.GetInt ("SoundOff") == 0) {

@@ -109,6 +109,26 @@ public class EndlessModeTests
 	}
 
 	[Fact]
+	public void RivalsAlongsideThrowPunchesAsWellAsKicks()
+	{
+		Begin();
+		foreach (var (x, name) in new[] { (4.6f, "opponentFatguy"), (0.6f, "opponentTallguys") })
+		{
+			SteerTo(x);
+			Animation clips = GameObject.Find(name).GetComponent<Animation>();
+			bool punched = false, kicked = false;
+			for (int n = 0; n < 300 && !(punched && kicked); n++)
+			{
+				Play.Do("frames 1");
+				punched |= clips.IsPlaying("punch");
+				kicked |= clips.IsPlaying("attack");
+			}
+			Assert.True(punched && kicked, name);
+		}
+		Play.NoScriptErrors();
+	}
+
+	[Fact]
 	public void RivalsHitThePlayerSkipEndsACrashAndTheTwelfthHitKills()
 	{
 		Begin();

@@ -83,6 +83,17 @@ public class HeavybikeGameTests
 	}
 
 	[Fact]
+	public void InTheMissionsThePlayersPunchesCountOnTheFatRivalToo()
+	{
+		Play.Start("heavybikeGameNew");
+		Play.Do("tap 640 300", "wait 0.2", "tilt -1", "frames 6", "tilt 0");
+		int hits = endlessTallguyControl.Playerattackcount;
+		Play.Do("hold 100 650", "wait 0.3", "release", "wait 1");
+		Assert.Equal(hits + 1, endlessTallguyControl.Playerattackcount);
+		Assert.Equal("health1", GameObject.Find("opponentFatguy/oppHealth").GetComponent<Renderer>().material.mainTexture.name);
+	}
+
+	[Fact]
 	public void RivalsCrashThePlayerEveryThirdHitSkipCostsAHundredAndTheTwelfthHitEndsTheRun()
 	{
 		Start();

@@ -135,7 +135,7 @@ public class RunScreensTests
 		Assert.InRange(timer, 48.5f, 49);
 		Play.Do("wait 1");
 		Assert.Equal(timer - 1, track.timer, 2);
-		Assert.Contains($"label \"00 : {track.timer:00}\"", Play.Screen);
+		Assert.Contains($"label \"00 : {Math.Floor(track.timer):00}\"", Play.Screen);
 		Assert.Contains("label \"0\" (1101,", Play.Screen);
 		float before = track.timer;
 		WaitFor(() => trackEndless.checkPoints == 1, 20);
@@ -185,7 +185,7 @@ public class RunScreensTests
 		Assert.Contains("texture TimeOverTex", Play.Screen);
 		Assert.DoesNotContain("crashTex", Play.Screen);
 		Play.Do(MenuBtn, "frames 1");
-		Assert.Equal("bikeSelectLevel 2", Application.loadedLevelName);
+		Assert.Equal(("bikeSelectLevel 2", 1f), (Application.loadedLevelName, Time.timeScale));
 		Assert.True(bikeSelection.GameMode);
 		Play.NoScriptErrors();
 	}
