@@ -242,7 +242,7 @@ public class PlayerControl : MonoBehaviour
                     playOnce = false;
                 }
                 MotorCamera.reverse = true;
-                if (player.transform.position.x < 4.642F || player.transform.position.x >= -0.81528F)
+                if (player.transform.position.x < 4.642F && player.transform.position.x >= -0.81528F)
                 {
                     if (transform.localScale.x <= -1.5F)
                     {
@@ -251,7 +251,7 @@ public class PlayerControl : MonoBehaviour
                         transform.localScale = theScale;
                     }
                 }
-                if (player.transform.position.x <= 7.107903F || player.transform.position.x >= 4.642F)
+                if (player.transform.position.x <= 7.107903F && player.transform.position.x >= 4.642F)
                 {
                     if (transform.localScale.x >= 1.5F)
                     {
@@ -533,13 +533,13 @@ public class PlayerControl : MonoBehaviour
                         leftPunchbool = false;
                         leftAttackbool = false;
                     }
-                    if (boostRect.Contains(touch.position) && touch.phase == TouchPhase.Ended && touch.phase == TouchPhase.Canceled)
+                    if (boostRect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                     {
                         cameraScripton = true;
                         MotorCamera.afterboost = true;
 
                     }
-                    if (BrakeRect.Contains(touch.position) && touch.phase == TouchPhase.Ended && touch.phase == TouchPhase.Canceled)
+                    if (BrakeRect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                     {
                         
                         if (GameObject.Find("Main Camera").GetComponent<MotorCamera>().distance <= 8F)
@@ -591,7 +591,7 @@ public class PlayerControl : MonoBehaviour
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
-                if (boostRect.Contains(touch.position))
+                if (boostRect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)))
                 {
                     if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                     {
@@ -675,7 +675,9 @@ public class PlayerControl : MonoBehaviour
         {
             if (GUI.Button(skipRect, "", skipstyle))
             {
-                // A delay of 0 runs crashOn on a later frame, not at once.
+                // A delay of 0 runs crashOn on a later frame, not at once; the collision's pending
+                // crashOn is cancelled so that it cannot end a later crash early.
+                CancelInvoke("crashOn");
                 Invoke("crashOn", 0);
                 score -= 100;
                 StartCoroutine("flashPlayer");
@@ -725,7 +727,7 @@ public class PlayerControl : MonoBehaviour
     }
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.name.Contains("lapComplete"))
+        if (col.gameObject.name.Contains("lapComplete") && !lapcompleted)
         {
             distance = 0;
             lapcompleted = true;
@@ -745,7 +747,7 @@ public class PlayerControl : MonoBehaviour
                     playOnce = false;
                 }
                 MotorCamera.reverse = true;
-                if (player.transform.position.x < 4.642F || player.transform.position.x >= -0.81528F)
+                if (player.transform.position.x < 4.642F && player.transform.position.x >= -0.81528F)
                 {
                     if (transform.localScale.x <= -1.5F)
                     {
@@ -754,7 +756,7 @@ public class PlayerControl : MonoBehaviour
                         transform.localScale = theScale;
                     }
                 }
-                if (player.transform.position.x <= 7.107903F || player.transform.position.x >= 4.642F)
+                if (player.transform.position.x <= 7.107903F && player.transform.position.x >= 4.642F)
                 {
                     if (transform.localScale.x >= 1.5F)
                     {
@@ -820,7 +822,7 @@ public class PlayerControl : MonoBehaviour
                     // The third counted hit causes a crash. The first and second only make the
                     // bike wobble, and unstability blocks auto-acceleration until the unstable
                     // clip ends.
-                    if (attackCount >= 3)
+                    if (attackCount >= 3 && !crash)
                     {
                         crash = true;
                         Transform child=transform.Find("backPoint");
@@ -853,13 +855,11 @@ public class PlayerControl : MonoBehaviour
 
                     }
                 }
-                // A touch on backPoint from an opponent nudges the rider forward by 0.5 on z. This
-                // is only reached when the first contact is not backPoint, so it depends on the
-                // same contact test as above.
-                if (col.contacts.Length > 0 && col.contacts[0].thisCollider.name.Equals("backPoint") && !crash)
-                {
-                    transform.GetComponent<Rigidbody>().velocity += new Vector3(0, 0, 0.5F);
-                }
+            }
+            // A touch on backPoint from an opponent nudges the rider forward by 0.5 on z.
+            if (col.contacts.Length > 0 && col.contacts[0].thisCollider.name.Equals("backPoint") && !crash)
+            {
+                transform.GetComponent<Rigidbody>().velocity += new Vector3(0, 0, 0.5F);
             }
         }
         if (col.gameObject.tag.Equals("Opponent")||col.gameObject.tag.Equals("attack")){

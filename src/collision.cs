@@ -38,21 +38,21 @@ public class collision : MonoBehaviour
         {
             // Pitch uses three speed bands: below 60 gives 1, from 60 up to 120 gives 1.25, and
             // 120 or more gives 1.5, so a speed of 90 picks 1.25. Volume moves toward 1 by at most
-            // 0.02 per step, starting from this object's AudioSource volume.
+            // 0.02 per step.
             if (transform.GetComponent<Rigidbody>().velocity.magnitude < 60)
             {
                 raceobj.GetComponent<AudioSource>().pitch = 1.0f;
-                raceobj.GetComponent<AudioSource>().volume = Mathf.MoveTowards(GetComponent<AudioSource>().volume, 1, 0.02f);
+                raceobj.GetComponent<AudioSource>().volume = Mathf.MoveTowards(raceobj.GetComponent<AudioSource>().volume, 1, 0.02f);
             }
             if (transform.GetComponent<Rigidbody>().velocity.magnitude >= 60 && transform.GetComponent<Rigidbody>().velocity.magnitude < 120)
             {
                 raceobj.GetComponent<AudioSource>().pitch = 1.25f;
-                raceobj.GetComponent<AudioSource>().volume = Mathf.MoveTowards(GetComponent<AudioSource>().volume, 1, 0.02f);
+                raceobj.GetComponent<AudioSource>().volume = Mathf.MoveTowards(raceobj.GetComponent<AudioSource>().volume, 1, 0.02f);
             }
             if (transform.GetComponent<Rigidbody>().velocity.magnitude >= 120)
             {
                 raceobj.GetComponent<AudioSource>().pitch = 1.5f;
-                raceobj.GetComponent<AudioSource>().volume = Mathf.MoveTowards(GetComponent<AudioSource>().volume, 1, 0.02f);
+                raceobj.GetComponent<AudioSource>().volume = Mathf.MoveTowards(raceobj.GetComponent<AudioSource>().volume, 1, 0.02f);
             }
             
         }

@@ -69,21 +69,21 @@ void Start () {
 					raceobj.GetComponent<AudioSource> ().pitch = 1f;
 					// Each step, volume moves at most 0.02 toward 1, so it takes about 50 steps to
 					// rise from 0.
-					raceobj.GetComponent<AudioSource> ().volume = Mathf.MoveTowards( GetComponent<AudioSource> ().volume,1f,0.02f);
+					raceobj.GetComponent<AudioSource> ().volume = Mathf.MoveTowards( raceobj.GetComponent<AudioSource> ().volume,1f,0.02f);
 					wheelFL.Rotate (0, 0.0f, 1000f * Time.deltaTime);
 					wheelRL.Rotate (0, 0.0f, 1000f * Time.deltaTime);
 				}
 				if (transform.GetComponent<Rigidbody> ().velocity.magnitude >= 60) {
 					if (transform.GetComponent<Rigidbody> ().velocity.magnitude < 120) {
 						raceobj.GetComponent<AudioSource> ().pitch = 1.25f;
-						raceobj.GetComponent<AudioSource> ().volume = Mathf.MoveTowards (GetComponent<AudioSource> ().volume, 1f, 0.02f);
+						raceobj.GetComponent<AudioSource> ().volume = Mathf.MoveTowards (raceobj.GetComponent<AudioSource> ().volume, 1f, 0.02f);
 						wheelFL.Rotate (0, 0.0f, 1500f * Time.deltaTime);
 						wheelRL.Rotate (0, 0.0f, 1500f * Time.deltaTime);
 					}
 				}
 				if (transform.GetComponent<Rigidbody> ().velocity.magnitude >= 120) {
 					raceobj.GetComponent<AudioSource> ().pitch = 1.5f;
-					raceobj.GetComponent<AudioSource> ().volume = Mathf.MoveTowards (GetComponent<AudioSource> ().volume, 1f, 0.02f);
+					raceobj.GetComponent<AudioSource> ().volume = Mathf.MoveTowards (raceobj.GetComponent<AudioSource> ().volume, 1f, 0.02f);
 					wheelFL.Rotate (0, 0.0f, 2000f * Time.deltaTime);
 					wheelRL.Rotate (0, 0.0f, 2000f * Time.deltaTime);
 				}

@@ -86,7 +86,7 @@ public class newEnvPlayercontrol : MonoBehaviour
 	public bool crash;
 	public bool oneWheel;
 	bool flyoverStarted;
-	bool playOnce;
+	bool playOnce = true;
 	bool unstability;
 
 	void soundOn()
@@ -407,7 +407,7 @@ public class newEnvPlayercontrol : MonoBehaviour
 									cameraScripton = false;
 								}
 							}
-						}else{
+						}else if(Input.touchCount == 1){
 							boostBtnRect = new Rect (Screen.width * 0.022f, Screen.height * 0.56f, Screen.width * 0.12f, Screen.width * 0.12f);
 							oneWheel = false;
 							boostbool = false;
@@ -446,11 +446,11 @@ public class newEnvPlayercontrol : MonoBehaviour
 						leftPunchbool = false;
 						leftAttackbool = false;
 					}
-					if(boostRect.Contains(adutch.position) && adutch.phase == TouchPhase.Ended && adutch.phase == TouchPhase.Canceled){
+					if(boostRect.Contains(new Vector2(adutch.position.x, Screen.height-adutch.position.y)) && (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled)){
 						cameraScripton = true;
 						camFollow.afterboost = true;
 					}
-					if(BrakeRect.Contains(adutch.position) && adutch.phase == TouchPhase.Ended && adutch.phase == TouchPhase.Canceled){
+					if(BrakeRect.Contains(new Vector2(adutch.position.x, Screen.height-adutch.position.y)) && (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled)){
 						if(GameObject.Find("Main Camera").GetComponent<camFollow>().distance <= 8f){
 							GameObject.Find("Main Camera").GetComponent<camFollow>().distance +=0.015f;
 						}
@@ -495,7 +495,7 @@ public class newEnvPlayercontrol : MonoBehaviour
 			for(int i=0; i< Input.touchCount; i++)
 			{
 				Touch adutch = Input.GetTouch (i);
-				if (boostRect.Contains(adutch.position)) {
+				if (boostRect.Contains(new Vector2(adutch.position.x, Screen.height-adutch.position.y))) {
 						if (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled) {
 						cameraScripton = true;
 						camFollow.afterboost = true;
@@ -706,7 +706,7 @@ public class newEnvPlayercontrol : MonoBehaviour
 			player.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 			player.GetComponent<Rigidbody>().drag = 0f;
 		}
-		if(col.gameObject.name.Contains("lapComplete")){
+		if(col.gameObject.name.Contains("lapComplete") && !lapcompleted){
 			distance=0f;
 			lapcompleted = true;
 			int initRivalposition = GameObject.Find ("graphics").GetComponent<styleGui> ().totalOpp;
@@ -791,7 +791,7 @@ public class newEnvPlayercontrol : MonoBehaviour
 							}
 							// The third counted hit causes a crash. Hits one and two only play the
 							// unstable clip, and unstablebike clears the flag when the clip ends.
-							if(attackCount>=3){
+							if(attackCount>=3 && !crash){
 								print ("inside crash");
 								crash =true;
 								// Near the track edges (x ≤ -2.8 or x > 7), the bike is nudged 0.5
@@ -845,12 +845,12 @@ public class newEnvPlayercontrol : MonoBehaviour
 							}
 							
 						}
-						if(col.contacts.Length > 0 && col.contacts[0].thisCollider.name.Equals("backPoint") && !crash){
-							// A backPoint contact gives a small forward push of 1.5 on z.
-							transform.GetComponent<Rigidbody>().velocity += new Vector3(0f,0f,1.5f);
-						}
 					}
 				}
+			}
+			if(col.contacts.Length > 0 && col.contacts[0].thisCollider.name.Equals("backPoint") && !crash){
+				// A backPoint contact gives a small forward push of 1.5 on z.
+				transform.GetComponent<Rigidbody>().velocity += new Vector3(0f,0f,1.5f);
 			}
 		}
 	}

@@ -162,9 +162,9 @@ public class opponentControl : MonoBehaviour {
 			}
 		}
 		Debug.DrawRay (opponent.position + new Vector3 (.4f, 1f, 0), Vector3.right * 5f, Color.red);
-		// The 5 unit ray is tried first, so the 4 unit punch ray only runs when nothing lies
-		// within 5 units; a player within 4 is already hit by the longer ray.
-		if (Physics.Raycast (opponent.position + new Vector3 (.4f, 1f, 0), Vector3.right, out hit, 5f)) {
+		// The 5 unit ray kicks a player more than 4 units away; within 4 units the punch ray
+		// runs instead.
+		if (Physics.Raycast (opponent.position + new Vector3 (.4f, 1f, 0), Vector3.right, out hit, 5f) && hit.distance > 4f) {
 			Debug.DrawRay (opponent.position, Vector3.right, Color.red);
 			if (hit.collider.tag.Contains ("Player")) {
 				isAttacking = true;
@@ -200,7 +200,7 @@ public class opponentControl : MonoBehaviour {
 			}
 		}
 		// Mirror of the right-side check for a player on the left, with the opposite facing flips.
-		if (Physics.Raycast (opponent.position + new Vector3 (-.4f, 1f, 0), Vector3.left, out hit, 5f)) {
+		if (Physics.Raycast (opponent.position + new Vector3 (-.4f, 1f, 0), Vector3.left, out hit, 5f) && hit.distance > 4f) {
 			Debug.DrawRay (opponent.position + new Vector3 (-.4f, 1f, 0), Vector3.left * 5f, Color.red);
 			if (hit.collider.tag.Contains ("Player")) {
 				isAttacking = true;

@@ -208,7 +208,7 @@ public class opponentControls : MonoBehaviour {
 			// the rider drops back one unit. Otherwise it shifts left and leans left.
 			if ((Physics.Raycast (transform.position + new Vector3 (0.6f, 1, 0), Vector3.right, out ray, 0.2f)) && (playerInRange) && (ray.collider.gameObject.tag.Equals ("Player"))) {
 				
-				if ((Physics.Raycast (transform.position + new Vector3 (0.6f, 1, 0), Vector3.left, out ray, 0.2f)) && (playerInRange)) {
+				if ((Physics.Raycast (transform.position + new Vector3 (-0.6f, 1, 0), Vector3.left, out ray, 0.2f)) && (playerInRange)) {
 					transform.position -= new Vector3 (0, 0, 1);
 					
 				} else {

@@ -86,7 +86,7 @@ public class tallguyControls : MonoBehaviour
 	public bool crash = false ;
 	public bool oneWheel = false;
 	bool flyoverStarted = false;
-	bool playOnce=false;
+	bool playOnce=true;
 	bool unstability = false;
 
 	/// <summary>
@@ -422,7 +422,7 @@ public class tallguyControls : MonoBehaviour
 									
 								}
 							}
-						} else {
+						} else if (Input.touchCount == 1) {
 							oneWheel = false;
 							boostbool=false;
 							
@@ -466,10 +466,8 @@ public class tallguyControls : MonoBehaviour
 						leftAttackbool = false;
 						
 					}
-					// touch.position is in screen space with y going up, while the rects are in
-					// GUI space with y going down, so these tests cover a different area than the
-					// GUI buttons do.
-					if (boostRect.Contains (touch.position) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
+					// touch.position has y going up and the rects y going down, hence the flip.
+					if (boostRect.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
 						cameraScripton = true;
 						camFollow.afterboost = true;
 						
@@ -477,7 +475,7 @@ public class tallguyControls : MonoBehaviour
 						
 					}
 
-					if (BrakeRect.Contains (touch.position) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
+					if (BrakeRect.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
 						if (GameObject.Find ("Main Camera").GetComponent<camFollow>().distance <= 8f)
 							GameObject.Find ("Main Camera").GetComponent<camFollow>().distance += 0.015f;
 						
@@ -532,7 +530,7 @@ public class tallguyControls : MonoBehaviour
 
 
 				Touch touch = Input.GetTouch (i);
-				if (boostRect.Contains (touch.position)) {
+				if (boostRect.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y))) {
 					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 						cameraScripton = true;
 						camFollow.afterboost = true;
@@ -795,6 +793,7 @@ public class tallguyControls : MonoBehaviour
 			// negative here.
 			if (score >= 100){
 				if(GUI.Button(skipRect, "",skipstyle)){
+						CancelInvoke ("crashOn");
 						Invoke ("crashOn", 0f);
 					score-=100;
 					StartCoroutine("flashPlayer");
@@ -953,7 +952,7 @@ public class tallguyControls : MonoBehaviour
 						}
 						// The third hit crashes the bike; the first and second only play the
 						// unstable animation. Example: hits 1 and 2 wobble, hit 3 crashes.
-						if (attackCount >= 3) {
+						if (attackCount >= 3 && !crash) {
 							print ("inside crash");
 							crash = true;
 							// Near either track edge (x <= -2.8 or x > 7) the rider is flipped to
@@ -1017,10 +1016,10 @@ public class tallguyControls : MonoBehaviour
 							Invoke ("unstablebike", unstable.length);
 						}
 					}
-					if ((col.contacts.Length > 0) && (col.contacts [0].thisCollider.name.Equals ("backPoint") && !crash)){
-						transform.GetComponent<Rigidbody>().velocity += new Vector3(0,0,1.5f);
-					}
 				}
+			}
+			if ((col.contacts.Length > 0) && (col.contacts [0].thisCollider.name.Equals ("backPoint") && !crash)){
+				transform.GetComponent<Rigidbody>().velocity += new Vector3(0,0,1.5f);
 			}
 		}
 	}

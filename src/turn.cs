@@ -97,12 +97,11 @@ public class turn : MonoBehaviour {
 						Mathf.LerpAngle (player.localEulerAngles.z, 354.00f, 4.0f * Time.deltaTime)
 					);
 				} else {
-					// Upright recovery starts from this object's own z, not player's, and eases
-					// back at rate 6, faster than the lean rate of 4.
+					// Upright recovery eases back at rate 6, faster than the lean rate of 4.
 					player.localEulerAngles = new Vector3 (
 						player.localEulerAngles.x, 
 						player.localEulerAngles.y, 
-						Mathf.LerpAngle (transform.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6.0f)
+						Mathf.LerpAngle (player.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6.0f)
 					); 
 				}
 			}
@@ -161,7 +160,7 @@ public class turn : MonoBehaviour {
 					player.localEulerAngles = new Vector3 (
 						player.localEulerAngles.x, 
 						player.localEulerAngles.y, 
-						Mathf.LerpAngle (transform.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6.0f)
+						Mathf.LerpAngle (player.localEulerAngles.z, 0.006252823f, Time.deltaTime * 6.0f)
 					);
 				}
 			}

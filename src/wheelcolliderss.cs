@@ -12,8 +12,7 @@ public class wheelcolliderss : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	 	// Motor torque is scaled by frame time, so its strength changes with frame rate.
-	 	BackLeftWheel.motorTorque = 13 * Time.deltaTime;
+	 	BackLeftWheel.motorTorque = 13;
 		// StopAll ends any other clip so only race plays.
 		GetComponent<Animation> ().Play (race.name, PlayMode.StopAll);
 
@@ -21,7 +20,7 @@ public class wheelcolliderss : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		BackLeftWheel.motorTorque = 500 * Time.deltaTime;
+		BackLeftWheel.motorTorque = 500;
 		wheel.Rotate (0, 0, 1000 * Time.deltaTime);
 	}
 }

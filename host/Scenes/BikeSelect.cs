@@ -7,10 +7,11 @@ public static partial class Scenes
 	static void BikeSelect()
 	{
 		Ads();
-		// The rider drives up the road on its wheel collider (drag keeps it near 40 units a second)
-		// and carries the bikeselectionTrack trigger that the markers and "Trigger3" leave.
+		// The rider drives up the road on its wheel collider (at mass 60, drag keeps it near 40 units
+		// a second) and carries the bikeselectionTrack trigger that the markers and "Trigger3" leave.
 		GameObject rider = Kit.Obj("rider", null, new Vector3(-114.3209f, 0, 663.05212f));
-		Kit.Body(rider, false).drag = 0.4f;
+		Rigidbody body = Kit.Body(rider, false);
+		(body.mass, body.drag) = (60, 0.4f);
 		Kit.Box(rider, new Vector3(1, 1, 2), true);
 		wheelcolliderss drive = Kit.Add<wheelcolliderss>(rider);
 		drive.race = MenuClips(rider, ("race", 1))[0];

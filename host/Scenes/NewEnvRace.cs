@@ -19,7 +19,9 @@ public static partial class Scenes
 		// right way), so his local -z is ahead and local -x is the rivals' side.
 		GameObject p = Kit.Obj("Player", tag: "Player");
 		p.transform.localEulerAngles = new Vector3(0, 180, 0);
-		Kit.Body(p, false).constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
+		Rigidbody body = Kit.Body(p, false);
+		// At mass 60 the engine's torque (wheelcolliderss) brings him to about 120 in 5 s.
+		(body.mass, body.constraints) = (60, RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation);
 		// The front collider and backPoint (tagged Player: the rivals' side rays see it) hold the
 		// riding values that crashOn restores after a crash has reshaped them.
 		Kit.Box(p, new Vector3(1, 2, 1.5f), center: new Vector3(0.02f, 1, 0));

@@ -72,6 +72,19 @@ public class NewEnvRaceTests
 	}
 
 	[Fact]
+	public void ABoostHeldWithOneFingerLastsWhileAnotherFingerPunches()
+	{
+		Race();
+		Play.Do("tap 350 100", "wait 1", "hold 100 480", "wait 0.5");
+		Assert.True(newEnvPlayercontrol.boostbool);
+		Input.Press(0, 1050, 620); // a second finger on the punch button, as a tap puts it down
+		Play.Do("frames 3");
+		Assert.True(newEnvPlayercontrol.boostbool);
+		Assert.True(Control.isAttacking);
+		Play.NoScriptErrors();
+	}
+
+	[Fact]
 	public void PunchKickAndStuntPlayTheirClipsAndArmTheProbesForTheClipsLength()
 	{
 		Race();

@@ -102,10 +102,12 @@ public class RaceFatTests
 	public void TheThirdHitFromTheRivalsCrashesThePlayerAndSkippingCosts100()
 	{
 		Race(3, "5", ("cash", 500));
-		// Weaves into bike2 on the right, then across bike1 and bike3 on the left.
+		// Weaves into bike2 on the right: touched on its right, bike2 moves over to its clear left
+		// and keeps level with him, then follows him back across to the left.
 		Play.Do("tilt 0.25", "wait 1");
 		Assert.True(GameObject.Find("bike2").GetComponent<opponentControls>().isAttacking);
-		Play.Do("tilt -0.3", "wait 1.5");
+		Assert.True(Z("bike2") > Player.transform.position.z);
+		Play.Do("tilt -0.3", "wait 1.2");
 		Assert.False(Control.crash);
 		Play.Do("wait 0.5");
 		Assert.True(Control.crash);
@@ -174,6 +176,9 @@ public class RaceFatTests
 		for (int i = 0; i < 600 && !Control.lapCompletebool; i++) Play.Do("frames 1");
 		Assert.Equal(1, Player.GetComponent<Common>().position);
 		Assert.True(Control.player.GetComponent<Animation>().IsPlaying("stunt1"));
+		// Between x -0.815 and 4.642 the finish stunt faces the bike the right way round.
+		Assert.InRange(Player.transform.position.x, -0.8f, 4.6f);
+		Assert.Equal(1.53f, Player.transform.localScale.x);
 		Assert.Equal("Idle", styleGui.gameMode);
 		Play.Do("wait 1.6");
 		Assert.Equal("LevelComplete", styleGui.gameMode);

@@ -164,6 +164,7 @@ public class RaceTallTests
 		Play.Do("wait 40");
 		Assert.True(Player.transform.position.z > 3241.8f);
 		Assert.Equal("LevelComplete", graphicsStyle.gameMode);
+		Assert.Equal("lapClearSound", Player.GetComponent<AudioSource>().lastOneShot?.name);
 		Assert.True(tallguyControls.score >= 1000);
 		Assert.Equal(tallguyControls.score, PlayerPrefs.GetInt("score"));
 		Assert.Equal(tallguyControls.score, PlayerPrefs.GetInt("high"));
