@@ -12,10 +12,10 @@ public class attackRivals : MonoBehaviour
 
 	private void Update()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
-		if (Physics.Raycast(base.transform.position + new Vector3(0.4f, 0.5f, 0f), Vector3.right, out hitInfo, 10f))
+		RaycastHit hitInfo;
+		if (Physics.Raycast(transform.position + new Vector3(0.4f, 0.5f, 0f), Vector3.right, out hitInfo, 10f))
 		{
-			Debug.DrawRay(base.transform.position + new Vector3(0.4f, 0.5f, 0f), Vector3.right * 10f, Color.red);
+			Debug.DrawRay(transform.position + new Vector3(0.4f, 0.5f, 0f), Vector3.right * 10f, Color.red);
 			if (hitInfo.collider.tag.Contains("Opponent"))
 			{
 				PlayerControl.rivalOnRight = true;
@@ -28,9 +28,9 @@ public class attackRivals : MonoBehaviour
 		}
 		// The left ray runs second, so an opponent on each side leaves rivalOnLeft true and
 		// rivalOnRight false.
-		if (Physics.Raycast(base.transform.position + new Vector3(-0.4f, 0.5f, 0f), Vector3.left, out hitInfo, 10f))
+		if (Physics.Raycast(transform.position + new Vector3(-0.4f, 0.5f, 0f), Vector3.left, out hitInfo, 10f))
 		{
-			Debug.DrawRay(base.transform.position + new Vector3(-0.4f, 0.5f, 0f), Vector3.left * 10f, Color.red);
+			Debug.DrawRay(transform.position + new Vector3(-0.4f, 0.5f, 0f), Vector3.left * 10f, Color.red);
 			if (hitInfo.collider.tag.Contains("Opponent"))
 			{
 				PlayerControl.rivalOnLeft = true;

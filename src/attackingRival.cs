@@ -12,12 +12,12 @@ public class attackingRival : MonoBehaviour
 
 	private void Update()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		// A flag changes only when its ray hits something. When a ray hits nothing, its flag keeps
 		// its previous value.
-		if (Physics.Raycast(base.transform.position + new Vector3(0.4f, 1f, 0f), Vector3.right, out hitInfo, 10f))
+		if (Physics.Raycast(transform.position + new Vector3(0.4f, 1f, 0f), Vector3.right, out hitInfo, 10f))
 		{
-			Debug.DrawRay(base.transform.position + new Vector3(0.4f, 1f, 0f), Vector3.right * 10f, Color.red);
+			Debug.DrawRay(transform.position + new Vector3(0.4f, 1f, 0f), Vector3.right * 10f, Color.red);
 			if (hitInfo.collider.tag.Contains("Opponent"))
 			{
 				tallguyControls.rivalOnRight = true;
@@ -30,9 +30,9 @@ public class attackingRival : MonoBehaviour
 		}
 		// Runs after the right ray, so when opponents are on both sides the left side wins and
 		// rivalOnRight ends false.
-		if (Physics.Raycast(base.transform.position + new Vector3(-0.4f, 1f, 0f), Vector3.left, out hitInfo, 10f))
+		if (Physics.Raycast(transform.position + new Vector3(-0.4f, 1f, 0f), Vector3.left, out hitInfo, 10f))
 		{
-			Debug.DrawRay(base.transform.position + new Vector3(-0.4f, 1f, 0f), Vector3.left * 10f, Color.red);
+			Debug.DrawRay(transform.position + new Vector3(-0.4f, 1f, 0f), Vector3.left * 10f, Color.red);
 			if (hitInfo.collider.tag.Contains("Opponent"))
 			{
 				tallguyControls.rivalOnLeft = true;
