@@ -34,10 +34,10 @@ public class attacked : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision col)
     {
-        opponentControl component = transform.GetComponent<opponentControl>();
+        opponentControl rival = transform.GetComponent<opponentControl>();
         if (col.gameObject.tag.Equals("PlayerAttack") && !col.contacts[0].otherCollider.name.Equals("backPoint") && Player.GetComponent<tallguyControls>().isAttacking)
         {
-            if (!component.crashed && tallguyControls.hitOnce)
+            if (!rival.crashed && tallguyControls.hitOnce)
             {
                 count++;
                 tallguyControls.hitOnce = false;
@@ -49,8 +49,8 @@ public class attacked : MonoBehaviour
                 {
                     GetComponent<AudioSource>().PlayOneShot(crashSound);
                 }
-                component.crashed = true;
-                print("crashed: " + component.crashed);
+                rival.crashed = true;
+                print("crashed: " + rival.crashed);
                 itself.GetComponent<Animation>().Play(survive.name, PlayMode.StopAll);
                 // Recovery waits for the crash clip plus 2 seconds; with a 1.5 s clip that is 3.5
                 // s.

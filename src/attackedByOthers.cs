@@ -44,7 +44,7 @@ public class attackedByOthers : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision col)
     {
-        controls component = transform.GetComponent<controls>();
+        controls rival = transform.GetComponent<controls>();
         if (Application.loadedLevelName.Equals("endlessMode"))
         {
             attacking = Player.GetComponent<endlessmodeControl>().isAttacking;
@@ -70,9 +70,9 @@ public class attackedByOthers : MonoBehaviour
             // A hit counts only when the bike is neither crashed nor already wobbling and the
             // collider is not named "opponent". unstableBike clears the wobble after the unstable
             // clip's length, so hits inside that window are ignored.
-            if (!component.crashed && !component.unstability && !col.gameObject.name.Equals("opponent"))
+            if (!rival.crashed && !rival.unstability && !col.gameObject.name.Equals("opponent"))
             {
-                component.unstability = true;
+                rival.unstability = true;
                 itself.GetComponent<Animation>().Play(unstable.name, PlayMode.StopAll);
                 Invoke("unstableBike", unstable.length);
                 count++;
@@ -99,7 +99,7 @@ public class attackedByOthers : MonoBehaviour
                 leftTarget.position = new Vector3(leftTarget.position.x, leftTarget.position.y, Player.position.z);
                 rightTarget.position = new Vector3(rightTarget.position.x, rightTarget.position.y, Player.position.z);
                 itself.GetComponent<Animation>().Play(survive.name, PlayMode.StopAll);
-                component.crashed = true;
+                rival.crashed = true;
                 if (PlayerPrefs.GetInt("SoundOff") == 0)
                 {
                     GetComponent<AudioSource>().PlayOneShot(crashSound);

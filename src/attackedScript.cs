@@ -24,13 +24,13 @@ public class attackedScript : MonoBehaviour
     }
     private void OnCollisionEnter(Collision col)
     {
-        opponentControls component = transform.GetComponent<opponentControls>();
+        opponentControls rival = transform.GetComponent<opponentControls>();
         // A hit counts only when several things hold: the other object is tagged as the player or
         // its attack, the contact is not "backPoint", this opponent is not attacking itself,
         // PlayerControl says the player is attacking, and the object is not named "opponent".
-        if ((col.gameObject.tag.Contains("Player") || col.gameObject.tag.Equals("PlayerAttack")) && !col.contacts[0].otherCollider.name.Equals("backPoint") && !component.isAttacking && Player.GetComponent<PlayerControl>().isAttacking && !col.gameObject.name.Equals("opponent"))
+        if ((col.gameObject.tag.Contains("Player") || col.gameObject.tag.Equals("PlayerAttack")) && !col.contacts[0].otherCollider.name.Equals("backPoint") && !rival.isAttacking && Player.GetComponent<PlayerControl>().isAttacking && !col.gameObject.name.Equals("opponent"))
         {
-            if (!component.crashed)
+            if (!rival.crashed)
             {
                 count++;
             }
@@ -41,7 +41,7 @@ public class attackedScript : MonoBehaviour
                 count = 0;
                 if (playOnce)
                 {
-                    component.crashed = true;
+                    rival.crashed = true;
                     itself.GetComponent<Animation>().Play(survive.name, PlayMode.StopAll);
                     if (PlayerPrefs.GetInt("SoundOff") == 0)
                     {

@@ -48,7 +48,7 @@ public class endlessAttack : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision col){
-		Opponentendless obj = transform.GetComponent<Opponentendless> ();
+		Opponentendless rival = transform.GetComponent<Opponentendless> ();
 
 		// In other scenes, attacking keeps its last value, which starts as false.
 		if (Application.loadedLevelName.Equals("endlessMode")||Application.loadedLevelName.Equals("knockout")) 
@@ -76,7 +76,7 @@ public class endlessAttack : MonoBehaviour {
 
 			// Hits during an unstable spell or a crash are not counted, so at most one hit counts
 			// per unstable clip length.
-			if (!obj.crashed&&!obj.unstability) {
+			if (!rival.crashed&&!rival.unstability) {
 				
 			count++;
 			transform.GetComponent<Opponentendless> ().unstability = true;
@@ -99,7 +99,7 @@ public class endlessAttack : MonoBehaviour {
 				oppHealth.GetComponent<Renderer>().material.mainTexture=health3;
 			}
 
-			// playOnce and obj.crashed block this branch until attackedOn runs. count goes back to
+			// playOnce and rival.crashed block this branch until attackedOn runs. count goes back to
 			// 0 at once, so later hits start a new tally.
 			if (count >= 3 && playOnce == true) {
 				
@@ -113,7 +113,7 @@ public class endlessAttack : MonoBehaviour {
 				leftTarget.position = new Vector3 (leftTarget.position.x, leftTarget.position.y, Player.position.z);
 				rightTarget.position = new Vector3 (rightTarget.position.x, rightTarget.position.y, Player.position.z);
 				itself.GetComponent<Animation> ().Play (survive.name, PlayMode.StopAll);
-				obj.crashed = true;
+				rival.crashed = true;
 				// If survive lasts 2 s, isHbCrashed turns true at 1 s and recovery comes at 4 s.
 				Invoke ("boolTrue", survive.length / 2);
 				Invoke ("attackedOn", survive.length + 2);
