@@ -125,7 +125,7 @@ public class MainMenuScript : MonoBehaviour {
 
 		}
 		// Keeps the screen from dimming while the menu sits idle.
-		Screen.sleepTimeout  = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout  = SleepTimeout.NeverSleep;
 		// Heights are derived from width to keep each image's aspect. For example, on a 1280-wide
 		// screen the rectangle is 0.12*1280 = 153.6 px wide and 153.6*67/200 ≈ 51.5 px high.
 		pauseaddbuttonRect = new Rect(Screen.width*0.72f, Screen.height*0.016f, Screen.width*0.12f, Screen.width*0.12f*67/200);

@@ -42,9 +42,9 @@ public class bike2 : MonoBehaviour
             transform.Find("biker-v3").GetComponent<Renderer>().material.mainTexture = Resources.Load("biker_t06") as Texture;
             if (start)
             {
-                Vector3 localScale2 = transform.localScale;
-                localScale2.x *= -1f;
-                transform.localScale = localScale2;
+                Vector3 localScale = transform.localScale;
+                localScale.x *= -1f;
+                transform.localScale = localScale;
                 // Replaces the stunt clip, so later calls to translate keep playing stunt3.
                 stunt = stunt3;
                 Invoke("translate", 2f);
@@ -56,9 +56,9 @@ public class bike2 : MonoBehaviour
             transform.Find("biker-v3").GetComponent<Renderer>().material.mainTexture = Resources.Load("biker_t04") as Texture;
             if (start)
             {
-                Vector3 localScale3 = transform.localScale;
-                localScale3.x *= -1f;
-                transform.localScale = localScale3;
+                Vector3 localScale = transform.localScale;
+                localScale.x *= -1f;
+                transform.localScale = localScale;
                 Invoke("translate", 2f);
                 start = false;
             }
@@ -71,9 +71,9 @@ public class bike2 : MonoBehaviour
             menuBike2.count = 0;
             if (start)
             {
-                Vector3 localScale4 = transform.localScale;
-                localScale4.x *= -1f;
-                transform.localScale = localScale4;
+                Vector3 localScale = transform.localScale;
+                localScale.x *= -1f;
+                transform.localScale = localScale;
                 stunt = stunt2;
                 Invoke("translate", 2f);
                 start = false;

@@ -394,7 +394,7 @@ public class endlessTallguyControl : MonoBehaviour
 				isAttacking = true;
 				// A rigidbody is added for the attack window so the hit collider reports contacts,
 				// and removed again in punchOn or attackOn.
-				if (!(bool)raycastpunch.GetComponent<Rigidbody>()) {
+				if (!raycastpunch.GetComponent<Rigidbody>()) {
 					raycastpunch.gameObject.AddComponent<Rigidbody>();
 				}
 				raycastpunch.GetComponent<Collider>().enabled=true;
@@ -409,7 +409,7 @@ public class endlessTallguyControl : MonoBehaviour
 			if (leftAttackbool) {
 				leftAttackbool =false;
 				isAttacking = true;
-				if (!(bool)raycastkick.GetComponent<Rigidbody>()) {
+				if (!raycastkick.GetComponent<Rigidbody>()) {
 					raycastkick.gameObject.AddComponent<Rigidbody>();
 				}
 				raycastkick.GetComponent<Collider>().enabled=true;
@@ -765,7 +765,7 @@ public class endlessTallguyControl : MonoBehaviour
 				if (GUI.Button (rightKickRect, string.Empty, kickstyle) && Application.isEditor) {
 
 					isAttacking = true;
-					if (!(bool)raycastkick.GetComponent<Rigidbody>()) {
+					if (!raycastkick.GetComponent<Rigidbody>()) {
 						raycastkick.gameObject.AddComponent<Rigidbody>();
 					}
 					raycastkick.GetComponent<Collider>().enabled=true;
@@ -828,11 +828,11 @@ public class endlessTallguyControl : MonoBehaviour
 	}
 
 	void OnCollisionEnter(Collision col) {
-		if (System.Convert.ToString (col.gameObject.name).Contains ("Fatguy") ) {
-			oppoattack = System.Convert.ToBoolean(col.transform.root.GetChild(0).GetComponent<controls>().isAttacking);
+		if (col.gameObject.name.Contains ("Fatguy") ) {
+			oppoattack = col.transform.root.GetChild(0).GetComponent<controls>().isAttacking;
 		}
-		if (System.Convert.ToString (col.gameObject.name).Contains ("Tallguys")) {
-			oppoattack = System.Convert.ToBoolean(col.transform.root.GetChild(0).GetComponent<Opponentendless>().isAttacking);
+		if (col.gameObject.name.Contains ("Tallguys")) {
+			oppoattack = col.transform.root.GetChild(0).GetComponent<Opponentendless>().isAttacking;
 		}
 
 		if(col.gameObject.tag == "attack" || col.gameObject.tag == "Opponent")
