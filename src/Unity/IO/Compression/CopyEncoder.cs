@@ -4,7 +4,6 @@ namespace Unity.IO.Compression
 
     internal class CopyEncoder
     {
-        // Methods
         public CopyEncoder()
         {
         }
@@ -15,15 +14,15 @@ namespace Unity.IO.Compression
         /// </summary>
         public void GetBlock(DeflateInput input, OutputBuffer output, bool isFinal)
         {
-            int num = 0;
+            int count = 0;
             if (input != null)
             {
                 // Free space leaves room for padding and for bits still pending in the buffer.
-                num = Math.Min(input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer); // Leave only a padding size and sufficient space for header info
+                count = Math.Min(input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer); // Leave only a padding size and sufficient space for header info
                 // LEN is 16 bits, so the block is capped at 65531 bytes, under 65535.
-                if (num > MaxUncompressedBlockSize - PaddingSize) // Maximum size of Uncompressed blocks is 65536 bytes. Modify size according to padding.
+                if (count > MaxUncompressedBlockSize - PaddingSize) // Maximum size of Uncompressed blocks is 65536 bytes. Modify size according to padding.
                 {
-                    num = MaxUncompressedBlockSize - PaddingSize;
+                    count = MaxUncompressedBlockSize - PaddingSize;
                 }
             }
 
@@ -41,14 +40,14 @@ namespace Unity.IO.Compression
             output.FlushBits(); // pad out to byte boundary
 
             // writer Len and Nlen
-            WriteLenNLen((ushort)num, output);
+            WriteLenNLen((ushort)count, output);
 
             // write bytes
-            if (input != null && num > 0)
+            if (input != null && count > 0)
             {
-                output.WriteBytes(input.Buffer, input.StartIndex, num);
+                output.WriteBytes(input.Buffer, input.StartIndex, count);
                 // Input advances only by what was written; the rest waits for the next block.
-                input.ConsumeBytes(num);
+                input.ConsumeBytes(count);
             }
         }
 
@@ -56,11 +55,9 @@ namespace Unity.IO.Compression
         {
             output.WriteUInt16(len);
             // NLEN is the ones' complement of LEN so readers can check it; LEN 5 gives 0xFFFA.
-            ushort num = (ushort)~len;
-            output.WriteUInt16(num);
+            output.WriteUInt16((ushort)~len);
         }
 
-        // Fields
         private const int PaddingSize = 5;
         private const int MaxUncompressedBlockSize = 65536;
     }
