@@ -28,7 +28,7 @@ public class bikeselectionTrack : MonoBehaviour
     public float distance;
     private int level;
 
-    private float other = 620.797f;
+    private float trackLength = 620.797f;
     private bool instantiate;
 
     public static AudioSource audioSource;
@@ -42,7 +42,7 @@ public class bikeselectionTrack : MonoBehaviour
         instantiate = true;
         // With the default values endPoint becomes 42.25512 + 620.797 = 663.05212, so the first
         // segment sits at that z and its marker at 1113.05212.
-        endPoint += other;
+        endPoint += trackLength;
         SecondTrack = Instantiate((GameObject)Track.GetValue(0), new Vector3(position.x, position.y, endPoint), Quaternion.identity);
         // Flipping trackBool to false makes the next trigger spawn Track[1], so segments keep
         // alternating between the two prefabs.

@@ -26,7 +26,7 @@ public class menutrack : MonoBehaviour {
 
 	Vector3 position = new Vector3(1748.389f,-290.0085f,0);
 	float endPoint = 35.25512f;
-	float other = 520.797f;
+	float trackLength = 520.797f;
 
 	bool instantiate;
 
@@ -35,7 +35,7 @@ public class menutrack : MonoBehaviour {
 	{
 		tracks = 1;
 		instantiate = true;
-		endPoint += other;
+		endPoint += trackLength;
 		SecondTrack = Instantiate((GameObject)Track.GetValue(0), new Vector3(position.x,position.y,endPoint), Quaternion.identity) as GameObject;
 		// Leaves trackBool false, so the first spawn fills FirstTrack and the second replaces the
 		// Start piece in SecondTrack, keeping at most two pieces alive.
@@ -53,7 +53,7 @@ public class menutrack : MonoBehaviour {
 			{
 				// Random.Range with ints excludes the upper bound, so the index is 0, 1 or 2.
 				int trackInstantiated = Random.Range(0,3);
-				endPoint += other;
+				endPoint += trackLength;
 				if(trackBool) {
 					Destroy(SecondTrack);
 					SecondTrack = Instantiate((GameObject)Track.GetValue(trackInstantiated), new Vector3(position.x,position.y,endPoint), Quaternion.identity) as GameObject;

@@ -42,7 +42,7 @@ public class trackEndless : MonoBehaviour
 	// same for track left and track right the endpoimt is -263.88 and 1240 far with respect to child
 	// because in endless version its -1240 z and 1240 x.
 	private float endPoint = -263.88f; 
-	private float other= 1240f;
+	private float trackLength= 1240f;
 	private bool startTimer ;
 	// saving tracks.
 	public GameObject[] Track= new GameObject[5];
@@ -60,7 +60,7 @@ public class trackEndless : MonoBehaviour
 		timer = 0 ;
 		timerValue = 50 ;
 		// One step of 1240 before anything is placed; each later checkpoint adds another 1240.
-		endPoint += other ;
+		endPoint += trackLength ;
 		int j = 0 ;
 		firstTrigger = true ;
 
@@ -162,7 +162,7 @@ public class trackEndless : MonoBehaviour
 					}
 					timer = timer + timerValue ;
 
-					endPoint += other ;
+					endPoint += trackLength ;
 					// Pieces alternate: a random piece from Track[0..2] is moved ahead, then a
 					// fresh copy of Track[4] replaces the last one.
 					if(!tunnel)
@@ -257,7 +257,7 @@ public class trackEndless : MonoBehaviour
 				if(level == 0 )// mode 
 				{
 
-					endPoint += other ;
+					endPoint += trackLength ;
 					if(!tunnel)
 					{
 						
@@ -310,7 +310,7 @@ public class trackEndless : MonoBehaviour
 				{
 					checkPoints ++ ;
 					
-					endPoint += other ;
+					endPoint += trackLength ;
 					if(!tunnel)
 					{
 						
@@ -370,7 +370,7 @@ public class trackEndless : MonoBehaviour
 						timerValue = 45f ;
 						timer = timer + timerValue ;
 						
-						endPoint += other ;
+						endPoint += trackLength ;
 						if(!tunnel)
 						{
 							
@@ -424,7 +424,7 @@ public class trackEndless : MonoBehaviour
 						endlessmodeGraphics.gameMode = "GameOver";
 					}
 					
-					endPoint += other ;
+					endPoint += trackLength ;
 					if(!tunnel)
 					{
 						

@@ -18,7 +18,7 @@ public class tracks : MonoBehaviour {
 	public GameObject trackName ;
 	Vector3 position = new Vector3(2.46643f,0,0);
 	private float endPoint = 35.25512f; 
-	private float other= 1060.797f;
+	private float trackLength= 1060.797f;
 	// saving tracks.
 	public GameObject[] Track= new GameObject[5];
 
@@ -87,7 +87,7 @@ public class tracks : MonoBehaviour {
 			{
 					j = Random.Range(1 , 4) ;
 			}
-			endPoint += other ;
+			endPoint += trackLength ;
 
 			// trackName keeps only the last piece made.
 			trackName =Instantiate(Track[j], new Vector3(position.x,position.y, endPoint), Quaternion.identity)
