@@ -406,11 +406,11 @@ public class PlayerControl : MonoBehaviour
                 for (int i = 0; i < Input.touchCount; i++)
                 {
                     Touch touch = Input.GetTouch(i);
+                    // Touch positions have their origin at the bottom left, while GUI rects
+                    // have theirs at the top left, so y is flipped before the hit tests.
+                    Vector2 pos = new Vector2(touch.position.x, Screen.height - touch.position.y);
                     if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
                     {
-                        // Touch positions have their origin at the bottom left, while GUI rects
-                        // have theirs at the top left, so y is flipped before the hit tests.
-                        Vector2 pos = new Vector2(touch.position.x, Screen.height - touch.position.y);
                         if (BrakeRect.Contains(pos) && !crash && !isdead)
                         {
                             vertMovement = -0.75f;
@@ -533,13 +533,13 @@ public class PlayerControl : MonoBehaviour
                         leftPunchbool = false;
                         leftAttackbool = false;
                     }
-                    if (boostRect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
+                    if (boostRect.Contains(pos) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                     {
                         cameraScripton = true;
                         MotorCamera.afterboost = true;
 
                     }
-                    if (BrakeRect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
+                    if (BrakeRect.Contains(pos) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                     {
                         
                         if (GameObject.Find("Main Camera").GetComponent<MotorCamera>().distance <= 8F)

@@ -329,11 +329,11 @@ public class newEnvPlayercontrol : MonoBehaviour
 				for(int i=0; i< Input.touchCount; i++)
 				{
 					Touch adutch = Input.GetTouch(i);
+					// Touch positions have their origin at the bottom left, while IMGUI Rects
+					// have it at the top left. The y value is flipped before the Rect.Contains
+					// tests. For example, on a 1080-high screen a touch at y=100 becomes 980.
+					Vector2 temp = new Vector2(adutch.position.x, Screen.height-adutch.position.y);
 					if(adutch.phase != TouchPhase.Ended && adutch.phase != TouchPhase.Canceled){
-						// Touch positions have their origin at the bottom left, while IMGUI Rects
-						// have it at the top left. The y value is flipped before the Rect.Contains
-						// tests. For example, on a 1080-high screen a touch at y=100 becomes 980.
-						Vector2 temp = new Vector2(adutch.position.x, Screen.height-adutch.position.y);
 
 						if(BrakeRect.Contains(temp) && !crash && !isdead && !flyoverStart){
 
@@ -446,11 +446,11 @@ public class newEnvPlayercontrol : MonoBehaviour
 						leftPunchbool = false;
 						leftAttackbool = false;
 					}
-					if(boostRect.Contains(new Vector2(adutch.position.x, Screen.height-adutch.position.y)) && (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled)){
+					if(boostRect.Contains(temp) && (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled)){
 						cameraScripton = true;
 						camFollow.afterboost = true;
 					}
-					if(BrakeRect.Contains(new Vector2(adutch.position.x, Screen.height-adutch.position.y)) && (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled)){
+					if(BrakeRect.Contains(temp) && (adutch.phase == TouchPhase.Ended || adutch.phase == TouchPhase.Canceled)){
 						if(GameObject.Find("Main Camera").GetComponent<camFollow>().distance <= 8f){
 							GameObject.Find("Main Camera").GetComponent<camFollow>().distance +=0.015f;
 						}

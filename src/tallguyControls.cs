@@ -350,13 +350,13 @@ public class tallguyControls : MonoBehaviour
 				for (int i = 0; i < Input.touchCount; ++i) {
 				
 					Touch touch = Input.GetTouch (i);
+					// touch.position has y going up and the rects y going down, hence the flip.
+					Vector2 guiTouchPos = new Vector2 (touch.position.x, Screen.height - touch.position.y);
 
 					
 					// Active touches drive the controls. The else branch runs for each ended or
 					// cancelled touch and resets braking, boost and the button sizes.
 					if (touch.phase != TouchPhase.Canceled && touch.phase != TouchPhase.Ended) {
-						
-						Vector2 guiTouchPos = new Vector2 (touch.position.x, Screen.height - touch.position.y);
 
 						// Braking is blocked once a flyover starts; flyoverOn clears flyoverStart
 						// 2 s later.
@@ -466,8 +466,7 @@ public class tallguyControls : MonoBehaviour
 						leftAttackbool = false;
 						
 					}
-					// touch.position has y going up and the rects y going down, hence the flip.
-					if (boostRect.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
+					if (boostRect.Contains (guiTouchPos) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
 						cameraScripton = true;
 						camFollow.afterboost = true;
 						
@@ -475,7 +474,7 @@ public class tallguyControls : MonoBehaviour
 						
 					}
 
-					if (BrakeRect.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y)) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
+					if (BrakeRect.Contains (guiTouchPos) && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
 						if (GameObject.Find ("Main Camera").GetComponent<camFollow>().distance <= 8f)
 							GameObject.Find ("Main Camera").GetComponent<camFollow>().distance += 0.015f;
 						
